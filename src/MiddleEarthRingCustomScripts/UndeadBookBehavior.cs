@@ -1,0 +1,24 @@
+using UnityEngine;
+using Landfall.TABS;
+using Landfall.TABS.AI;
+
+namespace MiddleEarthRingCustomScripts
+{
+    public class UndeadBookBehavior : MonoBehaviour
+    {
+        public UnitBlueprint unitToSpawn;
+
+        /// <summary>
+        /// Runs once at Start. Every spawner under this object gets the same blueprint; spawners
+        /// added later keep their own.
+        /// </summary>
+        public void Start()
+        {
+            UnitSpawner[] spawner = this.gameObject.GetComponentsInChildren<UnitSpawner>();
+            for (int i = 0; i < spawner.Length; i++)
+            {
+                spawner[i].unitBlueprint = unitToSpawn;
+            }
+        }
+    }
+}
