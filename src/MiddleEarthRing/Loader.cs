@@ -14,17 +14,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using BepInEx;
 using UnityEngine.SceneManagement;
-using TMPro;
-using FX;
-using Landfall.Haste;
 using Landfall.TABS;
-using Landfall.TABS.UnitEditor;
-using TABSMods.Utilities;
 using HarmonyLib;
-using UnityEngine.UIElements;
-using static RootMotion.FinalIK.Grounding;
-using SteamAudio;
-using Uti;
+using static MiddleEarthRing.Uti;
 using DM;
 using MiddleEarthRingCustomScripts;
 

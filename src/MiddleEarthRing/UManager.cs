@@ -15,7 +15,7 @@ using Object = UnityEngine.Object;
 using Landfall.TABS;
 using DirectEmbedNest.Libraries;
 using DirectEmbedNest.Utilities;
-using Uti;
+using static MiddleEarthRing.Uti;
 
 
 namespace MiddleEarthRing
@@ -59,7 +59,7 @@ namespace MiddleEarthRing
             // move, base, clothing item, projectile, effect and explosion receives this same
             // sprite.
             var csob = MUTI.LoBuTex2Sprite("MiddleEarthRingItemLogoTexture");
-            // Tag text applied through UTITech.ICat.SetTag to weapons, moves, unit bases and
+            // Tag text applied through MUTI.ItemCat.SetTag to weapons, moves, unit bases and
             // clothing. The projectiles, effects and explosions registered at the end of Init are
             // not tagged.
             var catt = "Middle Earth Ring";
@@ -101,42 +101,42 @@ namespace MiddleEarthRing
             // under the same name, then SetTag files it under catt. SetBlueprint and SetWeapon
             // later find it by this exact string.
             var wpch = UTICreate.InitObject("ChoppedSteelSlasherSword", MUTI.LoBuGaOb("ChoppedSteelSlasherSword"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(wpch, catt);
+            MUTI.ItemCat.SetTag(wpch, catt);
             
             var wpff = UTICreate.InitObject("FirefistPunch", MUTI.LoBuGaOb("FirefistPunch"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(wpff, catt);
+            MUTI.ItemCat.SetTag(wpff, catt);
             
             var wpih = UTICreate.InitObject("IronworkerHammer", MUTI.LoBuGaOb("IronworkerHammer"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(wpih, catt);
+            MUTI.ItemCat.SetTag(wpih, catt);
             
             var wpub = UTICreate.InitObject("UndeadBook", MUTI.LoBuGaOb("UndeadBook"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(wpub, catt);
+            MUTI.ItemCat.SetTag(wpub, catt);
             
             var wpus = UTICreate.InitObject("UndeadStaff", MUTI.LoBuGaOb("UndeadStaff"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(wpus, catt);
+            MUTI.ItemCat.SetTag(wpus, catt);
             
             var wpsa = UTICreate.InitObject("SimpleHeavyAxe", MUTI.LoBuGaOb("SimpleHeavyAxe"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(wpsa, catt);
+            MUTI.ItemCat.SetTag(wpsa, catt);
             
             var wpab = UTICreate.InitObject("AncientArcherBow", MUTI.LoBuGaOb("AncientArcherBow"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(wpab, catt);
+            MUTI.ItemCat.SetTag(wpab, catt);
             
             var wpaa = UTICreate.InitObject("AncientWarriorShield", MUTI.LoBuGaOb("AncientWarriorShield"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(wpaa, catt);
+            MUTI.ItemCat.SetTag(wpaa, catt);
             
             var wpas = UTICreate.InitObject("AncientWarriorSword", MUTI.LoBuGaOb("AncientWarriorSword"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(wpas, catt);
+            MUTI.ItemCat.SetTag(wpas, catt);
             
             var wpgd = UTICreate.InitObject("GutsDragonslayer", MUTI.LoBuGaOb("GutsDragonslayer"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(wpgd, catt);
+            MUTI.ItemCat.SetTag(wpgd, catt);
             
             var wpuw = UTICreate.InitObject("UndeadWarhammer", MUTI.LoBuGaOb("UndeadWarhammer"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(wpuw, catt);
+            MUTI.ItemCat.SetTag(wpuw, catt);
             
             // No unit in SetBlueprint holds this weapon directly, but SetWeapon gives it the same
             // unstuck component, hit effect and spawned explosion as UndeadWarhammer.
             var wpus2 = UTICreate.InitObject("UndeadWarhammerSideway", MUTI.LoBuGaOb("UndeadWarhammerSideway"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(wpus2, catt);
+            MUTI.ItemCat.SetTag(wpus2, catt);
             
             comment = "----------------------------------------------------------------------------------------------------------------------------";
             comment = "Custom Abilities";
@@ -146,55 +146,55 @@ namespace MiddleEarthRing
             // objectsToSpawnAsChildren, and SetCombatMove adds behaviour to six of them by name.
             // The other moves keep their prefab setup.
             var move1 = UTICreate.InitObject("Move_BackpoofDodge", MUTI.LoBuGaOb("Move_BackpoofDodge"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(move1, catt);
+            MUTI.ItemCat.SetTag(move1, catt);
             
             var move2 = UTICreate.InitObject("Move_HellfireAppraisal", MUTI.LoBuGaOb("Move_HellfireAppraisal"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(move2, catt);
+            MUTI.ItemCat.SetTag(move2, catt);
             
             // SetCombatMove attaches a RandomUnitBlueprintSpawner to this move, listing the
             // Semi-Undead Blacksmith and Half-Undead Warrior blueprints. Warlord Commander is the
             // unit that carries it.
             var move3 = UTICreate.InitObject("Move_SummonReinforcement", MUTI.LoBuGaOb("Move_SummonReinforcement"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(move3, catt);
+            MUTI.ItemCat.SetTag(move3, catt);
             
             var move4 = UTICreate.InitObject("Move_GrapplingCharge", MUTI.LoBuGaOb("Move_GrapplingCharge"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(move4, catt);
+            MUTI.ItemCat.SetTag(move4, catt);
             
             // SetCombatMove points this move's UnitSpawner at the Stone Man blueprint. Since the
             // Semi-Undead Blacksmith carries this move, that unit is the one that spawns Stone
             // Men.
             var move5 = UTICreate.InitObject("Move_GolemCarve", MUTI.LoBuGaOb("Move_GolemCarve"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(move5, catt);
+            MUTI.ItemCat.SetTag(move5, catt);
             
             var move6 = UTICreate.InitObject("Move_HardenedBodyPassive", MUTI.LoBuGaOb("Move_HardenedBodyPassive"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(move6, catt);
+            MUTI.ItemCat.SetTag(move6, catt);
             
             var move7 = UTICreate.InitObject("Move_SoulsAttackCommand", MUTI.LoBuGaOb("Move_SoulsAttackCommand"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(move7, catt);
+            MUTI.ItemCat.SetTag(move7, catt);
             
             var move8 = UTICreate.InitObject("Move_HardRockPassive", MUTI.LoBuGaOb("Move_HardRockPassive"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(move8, catt);
+            MUTI.ItemCat.SetTag(move8, catt);
             
             var move9 = UTICreate.InitObject("Move_StrugglerPassive", MUTI.LoBuGaOb("Move_StrugglerPassive"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(move9, catt);
+            MUTI.ItemCat.SetTag(move9, catt);
             
             var move10 = UTICreate.InitObject("Move_BattlefieldExperience", MUTI.LoBuGaOb("Move_BattlefieldExperience"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(move10, catt);
+            MUTI.ItemCat.SetTag(move10, catt);
             
             var move11 = UTICreate.InitObject("Move_JumpSlam", MUTI.LoBuGaOb("Move_JumpSlam"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(move11, catt);
+            MUTI.ItemCat.SetTag(move11, catt);
             
             var move12 = UTICreate.InitObject("Move_StrongParry", MUTI.LoBuGaOb("Move_StrongParry"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(move12, catt);
+            MUTI.ItemCat.SetTag(move12, catt);
             
             var move13 = UTICreate.InitObject("Move_BigSlash", MUTI.LoBuGaOb("Move_BigSlash"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(move13, catt);
+            MUTI.ItemCat.SetTag(move13, catt);
             
             var move14 = UTICreate.InitObject("Move_RollBody", MUTI.LoBuGaOb("Move_RollBody"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(move14, catt);
+            MUTI.ItemCat.SetTag(move14, catt);
             
             var move15 = UTICreate.InitObject("Move_ForwardCharge", MUTI.LoBuGaOb("Move_ForwardCharge"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(move15, catt);
+            MUTI.ItemCat.SetTag(move15, catt);
             
             comment = "----------------------------------------------------------------------------------------------------------------------------";
             comment = "Custom Unit Bases";
@@ -204,19 +204,19 @@ namespace MiddleEarthRing
             // by comparing its GameObject name with a base's name, so these names must stay unique
             // among the bases.
             var ubase1 = UTICreate.InitObject("Humanoid_Undead_Buff", MUTI.LoBuGaOb("Humanoid_Undead_Buff"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(ubase1, catt);
+            MUTI.ItemCat.SetTag(ubase1, catt);
             
             var ubase2 = UTICreate.InitObject("HumanoidRottenBase", MUTI.LoBuGaOb("HumanoidRottenBase"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(ubase2, catt);
+            MUTI.ItemCat.SetTag(ubase2, catt);
             
             var ubase3 = UTICreate.InitObject("StoneMan_UnitBase", MUTI.LoBuGaOb("StoneMan_UnitBase"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(ubase3, catt);
+            MUTI.ItemCat.SetTag(ubase3, catt);
             
             var ubase4 = UTICreate.InitObject("AncientArcherBase", MUTI.LoBuGaOb("AncientArcherBase"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(ubase4, catt);
+            MUTI.ItemCat.SetTag(ubase4, catt);
 
             var ubase5 = UTICreate.InitObject("Humanoid_Buff", MUTI.LoBuGaOb("Humanoid_Buff"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(ubase5, catt);
+            MUTI.ItemCat.SetTag(ubase5, catt);
             
             comment = "----------------------------------------------------------------------------------------------------------------------------";
             comment = "Custom Clothing";
@@ -226,232 +226,232 @@ namespace MiddleEarthRing
             // leaves these objects unchanged, so their setup comes entirely from the loaded
             // assets.
             var cloth1 = UTICreate.InitObject("SpawnEyes_Ancient", MUTI.LoBuGaOb("SpawnEyes_Ancient"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth1, catt);
+            MUTI.ItemCat.SetTag(cloth1, catt);
             
             var cloth2 = UTICreate.InitObject("AncientWarriorSuitChestplate", MUTI.LoBuGaOb("AncientWarriorSuitChestplate"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth2, catt);
+            MUTI.ItemCat.SetTag(cloth2, catt);
             
             var cloth3 = UTICreate.InitObject("AncientWarriorSuitGauntlet", MUTI.LoBuGaOb("AncientWarriorSuitGauntlet"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth3, catt);
+            MUTI.ItemCat.SetTag(cloth3, catt);
             
             var cloth4 = UTICreate.InitObject("AncientWarriorSuitShawl", MUTI.LoBuGaOb("AncientWarriorSuitShawl"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth4, catt);
+            MUTI.ItemCat.SetTag(cloth4, catt);
             
             var cloth5 = UTICreate.InitObject("AncientWarriorSuitArmArmor", MUTI.LoBuGaOb("AncientWarriorSuitArmArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth5, catt);
+            MUTI.ItemCat.SetTag(cloth5, catt);
             
             var cloth6 = UTICreate.InitObject("AncientWarriorSuitPants", MUTI.LoBuGaOb("AncientWarriorSuitPants"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth6, catt);
+            MUTI.ItemCat.SetTag(cloth6, catt);
             
             var cloth7 = UTICreate.InitObject("AncientWarriorSuitMask", MUTI.LoBuGaOb("AncientWarriorSuitMask"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth7, catt);
+            MUTI.ItemCat.SetTag(cloth7, catt);
             
             var cloth8 = UTICreate.InitObject("AncientWarriorSuitHemming", MUTI.LoBuGaOb("AncientWarriorSuitHemming"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth8, catt);
+            MUTI.ItemCat.SetTag(cloth8, catt);
             
             var cloth9 = UTICreate.InitObject("AncientWarriorSuitShirt", MUTI.LoBuGaOb("AncientWarriorSuitShirt"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth9, catt);
+            MUTI.ItemCat.SetTag(cloth9, catt);
 
             var cloth10 = UTICreate.InitObject("AncientWarriorSuitCalfArmor", MUTI.LoBuGaOb("AncientWarriorSuitCalfArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth10, catt);
+            MUTI.ItemCat.SetTag(cloth10, catt);
 
             var cloth11 = UTICreate.InitObject("AncientWarriorSuitShoe", MUTI.LoBuGaOb("AncientWarriorSuitShoe"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth11, catt);
+            MUTI.ItemCat.SetTag(cloth11, catt);
             
             var cloth12 = UTICreate.InitObject("AncientCalfArmor", MUTI.LoBuGaOb("AncientCalfArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth12, catt);
+            MUTI.ItemCat.SetTag(cloth12, catt);
             
             var cloth13 = UTICreate.InitObject("AncientMetalHandguard", MUTI.LoBuGaOb("AncientMetalHandguard"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth13, catt);
+            MUTI.ItemCat.SetTag(cloth13, catt);
             
             var cloth14 = UTICreate.InitObject("AncientArmletHandarmor", MUTI.LoBuGaOb("AncientArmletHandarmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth14, catt);
+            MUTI.ItemCat.SetTag(cloth14, catt);
             
             var cloth15 = UTICreate.InitObject("BrokenAncientShoulderArmor", MUTI.LoBuGaOb("BrokenAncientShoulderArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth15, catt);
+            MUTI.ItemCat.SetTag(cloth15, catt);
             
             var cloth16 = UTICreate.InitObject("AncientShoulderArmor", MUTI.LoBuGaOb("AncientShoulderArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth16, catt);
+            MUTI.ItemCat.SetTag(cloth16, catt);
             
             var cloth17 = UTICreate.InitObject("AncientShoulderMetalArmor", MUTI.LoBuGaOb("AncientShoulderMetalArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth17, catt);
+            MUTI.ItemCat.SetTag(cloth17, catt);
             
             var cloth18 = UTICreate.InitObject("AncientArcherQuiver", MUTI.LoBuGaOb("AncientArcherQuiver"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth18, catt);
+            MUTI.ItemCat.SetTag(cloth18, catt);
 
             var cloth19 = UTICreate.InitObject("AncientArcherHelmet", MUTI.LoBuGaOb("AncientArcherHelmet"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth19, catt);
+            MUTI.ItemCat.SetTag(cloth19, catt);
             
             var cloth20 = UTICreate.InitObject("AncientArcherHemming", MUTI.LoBuGaOb("AncientArcherHemming"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth20, catt);
+            MUTI.ItemCat.SetTag(cloth20, catt);
             
             var cloth21 = UTICreate.InitObject("StoneManArmGuard", MUTI.LoBuGaOb("StoneManArmGuard"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth21, catt);
+            MUTI.ItemCat.SetTag(cloth21, catt);
             
             var cloth22 = UTICreate.InitObject("StoneManCalfArmor", MUTI.LoBuGaOb("StoneManCalfArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth22, catt);
+            MUTI.ItemCat.SetTag(cloth22, catt);
             
             var cloth23 = UTICreate.InitObject("StoneManHemming", MUTI.LoBuGaOb("StoneManHemming"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth23, catt);
+            MUTI.ItemCat.SetTag(cloth23, catt);
             
             var cloth24 = UTICreate.InitObject("StoneManLeash", MUTI.LoBuGaOb("StoneManLeash"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth24, catt);
+            MUTI.ItemCat.SetTag(cloth24, catt);
 
             var cloth25 = UTICreate.InitObject("StoneManPant", MUTI.LoBuGaOb("StoneManPant"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth25, catt);
+            MUTI.ItemCat.SetTag(cloth25, catt);
             
             var cloth26 = UTICreate.InitObject("HalfUndeadBlacksmithApronsNBelt", MUTI.LoBuGaOb("HalfUndeadBlacksmithApronsNBelt"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth26, catt);
+            MUTI.ItemCat.SetTag(cloth26, catt);
             
             var cloth27 = UTICreate.InitObject("HalfUndeadBlacksmithTrunks", MUTI.LoBuGaOb("HalfUndeadBlacksmithTrunks"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth27, catt);
+            MUTI.ItemCat.SetTag(cloth27, catt);
             
             var cloth28 = UTICreate.InitObject("HalfUndeadBlacksmithMask", MUTI.LoBuGaOb("HalfUndeadBlacksmithMask"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth28, catt);
+            MUTI.ItemCat.SetTag(cloth28, catt);
             
             var cloth29 = UTICreate.InitObject("HalfUndeadBlacksmithWristband", MUTI.LoBuGaOb("HalfUndeadBlacksmithWristband"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth29, catt);
+            MUTI.ItemCat.SetTag(cloth29, catt);
             
             var cloth30 = UTICreate.InitObject("HalfUndeadBlacksmithThighArmor", MUTI.LoBuGaOb("HalfUndeadBlacksmithThighArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth30, catt);
+            MUTI.ItemCat.SetTag(cloth30, catt);
             
             var cloth31 = UTICreate.InitObject("HalfUndeadBlacksmithCalf", MUTI.LoBuGaOb("HalfUndeadBlacksmithCalf"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth31, catt);
+            MUTI.ItemCat.SetTag(cloth31, catt);
 
             var cloth31a = UTICreate.InitObject("HalfUndeadBlacksmithAnvil", MUTI.LoBuGaOb("HalfUndeadBlacksmithAnvil"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth31a, catt);
+            MUTI.ItemCat.SetTag(cloth31a, catt);
             
             var cloth32 = UTICreate.InitObject("SpawnEyes_HalfUndead", MUTI.LoBuGaOb("SpawnEyes_HalfUndead"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth32, catt);
+            MUTI.ItemCat.SetTag(cloth32, catt);
             
             var cloth33 = UTICreate.InitObject("HalfUndeadWarriorElbowArmor", MUTI.LoBuGaOb("HalfUndeadWarriorElbowArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth33, catt);
+            MUTI.ItemCat.SetTag(cloth33, catt);
             
             var cloth34 = UTICreate.InitObject("HalfUndeadWarriorHair", MUTI.LoBuGaOb("HalfUndeadWarriorHair"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth34, catt);
+            MUTI.ItemCat.SetTag(cloth34, catt);
             
             var cloth35 = UTICreate.InitObject("HalfUndeadWarriorCalfArmor", MUTI.LoBuGaOb("HalfUndeadWarriorCalfArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth35, catt);
+            MUTI.ItemCat.SetTag(cloth35, catt);
             
             var cloth36 = UTICreate.InitObject("HalfUndeadWarriorArmGuard", MUTI.LoBuGaOb("HalfUndeadWarriorArmGuard"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth36, catt);
+            MUTI.ItemCat.SetTag(cloth36, catt);
             
             var cloth37 = UTICreate.InitObject("HalfUndeadWarriorPants", MUTI.LoBuGaOb("HalfUndeadWarriorPants"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth37, catt);
+            MUTI.ItemCat.SetTag(cloth37, catt);
             
             var cloth38 = UTICreate.InitObject("HalfUndeadWarriorHelmet", MUTI.LoBuGaOb("HalfUndeadWarriorHelmet"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth38, catt);
+            MUTI.ItemCat.SetTag(cloth38, catt);
             
             var cloth39 = UTICreate.InitObject("HalfUndeadWarriorWristBand", MUTI.LoBuGaOb("HalfUndeadWarriorWristBand"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth39, catt);
+            MUTI.ItemCat.SetTag(cloth39, catt);
             
             var cloth40 = UTICreate.InitObject("HalfUndeadWarriorHemming", MUTI.LoBuGaOb("HalfUndeadWarriorHemming"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth40, catt);
+            MUTI.ItemCat.SetTag(cloth40, catt);
 
             var cloth41 = UTICreate.InitObject("HalfUndeadWarriorArrowWounds", MUTI.LoBuGaOb("HalfUndeadWarriorArrowWounds"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth41, catt);
+            MUTI.ItemCat.SetTag(cloth41, catt);
             
             var cloth42 = UTICreate.InitObject("WarlordNecromancerPants", MUTI.LoBuGaOb("WarlordNecromancerPants"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth42, catt);
+            MUTI.ItemCat.SetTag(cloth42, catt);
             
             var cloth43 = UTICreate.InitObject("WarlordNecromancerPennant", MUTI.LoBuGaOb("WarlordNecromancerPennant"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth43, catt);
+            MUTI.ItemCat.SetTag(cloth43, catt);
             
             var cloth44 = UTICreate.InitObject("WarlordNecromancerRing", MUTI.LoBuGaOb("WarlordNecromancerRing"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth44, catt);
+            MUTI.ItemCat.SetTag(cloth44, catt);
             
             var cloth45 = UTICreate.InitObject("WarlordNecromancerOutwear", MUTI.LoBuGaOb("WarlordNecromancerOutwear"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth45, catt);
+            MUTI.ItemCat.SetTag(cloth45, catt);
 
             var cloth46 = UTICreate.InitObject("WarlordNecromancerSpikes", MUTI.LoBuGaOb("WarlordNecromancerSpikes"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth46, catt);
+            MUTI.ItemCat.SetTag(cloth46, catt);
             
             var cloth47 = UTICreate.InitObject("WarlordNecromancerShoulderArmor", MUTI.LoBuGaOb("WarlordNecromancerShoulderArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth47, catt);
+            MUTI.ItemCat.SetTag(cloth47, catt);
             
             var cloth48 = UTICreate.InitObject("WarlordNecromancerHemming", MUTI.LoBuGaOb("WarlordNecromancerHemming"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth48, catt);
+            MUTI.ItemCat.SetTag(cloth48, catt);
             
             var cloth49 = UTICreate.InitObject("WarlordCommanderThighArmor", MUTI.LoBuGaOb("WarlordCommanderThighArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth49, catt);
+            MUTI.ItemCat.SetTag(cloth49, catt);
             
             var cloth50 = UTICreate.InitObject("WarlordCommanderElbowArmor", MUTI.LoBuGaOb("WarlordCommanderElbowArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth50, catt);
+            MUTI.ItemCat.SetTag(cloth50, catt);
             
             var cloth51 = UTICreate.InitObject("WarlordCommanderKneeArmor", MUTI.LoBuGaOb("WarlordCommanderKneeArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth51, catt);
+            MUTI.ItemCat.SetTag(cloth51, catt);
             
             var cloth52 = UTICreate.InitObject("WarlordCommanderPants", MUTI.LoBuGaOb("WarlordCommanderPants"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth52, catt);
+            MUTI.ItemCat.SetTag(cloth52, catt);
 
             var cloth53 = UTICreate.InitObject("WarlordCommanderFingerhookGloves", MUTI.LoBuGaOb("WarlordCommanderFingerhookGloves"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth53, catt);
+            MUTI.ItemCat.SetTag(cloth53, catt);
             
             var cloth54 = UTICreate.InitObject("WarlordCommanderBackFur", MUTI.LoBuGaOb("WarlordCommanderBackFur"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth54, catt);
+            MUTI.ItemCat.SetTag(cloth54, catt);
             
             var cloth55 = UTICreate.InitObject("WarlordCommanderHemming", MUTI.LoBuGaOb("WarlordCommanderHemming"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth55, catt);
+            MUTI.ItemCat.SetTag(cloth55, catt);
             
             var cloth56 = UTICreate.InitObject("WarlordCommanderHelmetArmor", MUTI.LoBuGaOb("WarlordCommanderHelmetArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth56, catt);
+            MUTI.ItemCat.SetTag(cloth56, catt);
             
             var cloth57 = UTICreate.InitObject("WarlordCommanderChestArmor", MUTI.LoBuGaOb("WarlordCommanderChestArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth57, catt);
+            MUTI.ItemCat.SetTag(cloth57, catt);
 
             var cloth58 = UTICreate.InitObject("WarlordCommanderCalfArmor", MUTI.LoBuGaOb("WarlordCommanderCalfArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth58, catt);
+            MUTI.ItemCat.SetTag(cloth58, catt);
             
             var cloth59 = UTICreate.InitObject("WarlordCommanderWaistArmor", MUTI.LoBuGaOb("WarlordCommanderWaistArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth59, catt);
+            MUTI.ItemCat.SetTag(cloth59, catt);
             
             var cloth60 = UTICreate.InitObject("WarlordCommanderShoulderArmor", MUTI.LoBuGaOb("WarlordCommanderShoulderArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth60, catt);
+            MUTI.ItemCat.SetTag(cloth60, catt);
             
             var cloth61 = UTICreate.InitObject("WarlordCommanderArmArmor", MUTI.LoBuGaOb("WarlordCommanderArmArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth61, catt);
+            MUTI.ItemCat.SetTag(cloth61, catt);
 
             var cloth62 = UTICreate.InitObject("WarlordCommanderShoesArmor", MUTI.LoBuGaOb("WarlordCommanderShoesArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth62, catt);
+            MUTI.ItemCat.SetTag(cloth62, catt);
             
             var cloth63 = UTICreate.InitObject("BlackSwordsmanThighArmor", MUTI.LoBuGaOb("BlackSwordsmanThighArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth63, catt);
+            MUTI.ItemCat.SetTag(cloth63, catt);
             
             var cloth64 = UTICreate.InitObject("BlackSwordsmanHair", MUTI.LoBuGaOb("BlackSwordsmanHair"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth64, catt);
+            MUTI.ItemCat.SetTag(cloth64, catt);
             
             var cloth65 = UTICreate.InitObject("BlackSwordsmanCape", MUTI.LoBuGaOb("BlackSwordsmanCape"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth65, catt);
+            MUTI.ItemCat.SetTag(cloth65, catt);
             
             var cloth66 = UTICreate.InitObject("BlackSwordsmanChestplate", MUTI.LoBuGaOb("BlackSwordsmanChestplate"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth66, catt);
+            MUTI.ItemCat.SetTag(cloth66, catt);
 
             var cloth67 = UTICreate.InitObject("BlackSwordsmanShoulderArmor", MUTI.LoBuGaOb("BlackSwordsmanShoulderArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth67, catt);
+            MUTI.ItemCat.SetTag(cloth67, catt);
             
             var cloth68 = UTICreate.InitObject("BlackSwordsmanLeftArmBandage", MUTI.LoBuGaOb("BlackSwordsmanLeftArmBandage"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth68, catt);
+            MUTI.ItemCat.SetTag(cloth68, catt);
             
             var cloth69 = UTICreate.InitObject("BlackSwordsmanRightArmBandage", MUTI.LoBuGaOb("BlackSwordsmanRightArmBandage"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth69, catt);
+            MUTI.ItemCat.SetTag(cloth69, catt);
             
             var cloth70 = UTICreate.InitObject("BlackSwordsmanPants", MUTI.LoBuGaOb("BlackSwordsmanPants"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth70, catt);
+            MUTI.ItemCat.SetTag(cloth70, catt);
             
             var cloth71 = UTICreate.InitObject("BlackSwordsmanUpperArmArmor", MUTI.LoBuGaOb("BlackSwordsmanUpperArmArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth71, catt);
+            MUTI.ItemCat.SetTag(cloth71, catt);
 
             var cloth72 = UTICreate.InitObject("BlackSwordsmanFeetArmor", MUTI.LoBuGaOb("BlackSwordsmanFeetArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth72, catt);
+            MUTI.ItemCat.SetTag(cloth72, catt);
             
             var cloth73 = UTICreate.InitObject("BlackSwordsmanLeftGlove", MUTI.LoBuGaOb("BlackSwordsmanLeftGlove"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth73, catt);
+            MUTI.ItemCat.SetTag(cloth73, catt);
             
             var cloth74 = UTICreate.InitObject("BlackSwordsmanKneeArmor", MUTI.LoBuGaOb("BlackSwordsmanKneeArmor"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth74, catt);
+            MUTI.ItemCat.SetTag(cloth74, catt);
 
             var cloth75 = UTICreate.InitObject("SpawnEyes_Guts", MUTI.LoBuGaOb("SpawnEyes_Guts"), csob, id, cpos, colr);
-            UTITech.ICat.SetTag(cloth75, catt);
+            MUTI.ItemCat.SetTag(cloth75, catt);
             
             comment = "----------------------------------------------------------------------------------------------------------------------------";
             comment = "Custom Projectiles";

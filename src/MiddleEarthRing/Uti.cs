@@ -4,11 +4,6 @@ using HarmonyLib;
 using Landfall.TABS;
 using Landfall.TABS.AI;
 using Landfall.TABS.AI.Components;
-using Landfall.TABS.GameMode;
-using Landfall.TABS.Weapon;
-using MiddleEarthRing.Assets.Code;
-using SLMod;
-using SLMod.Attributes;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,16 +11,9 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection.Emit;
 using System.Runtime;
-using TABS.Unit.Combat.Move;
-using TABS.Weapons;
 using UnityEngine;
-using UnityEngine.Animations;
-using UnityEngine.Assertions;
 using UnityEngine.Events;
-using UnityEngine.Rendering;
-using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.SceneManagement;
-using UnityEngine.Serialization;
 using Object = UnityEngine.Object;
 
 

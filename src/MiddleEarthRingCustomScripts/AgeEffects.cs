@@ -5,17 +5,8 @@ using System.Linq;
 using FhpSLib;
 using Landfall.TABS;
 using Landfall.TABS.AI.Components;
-using Landfall.TABS.GameMode.Interactable;
-using Landfall.TABS.GroundMaterials;
-using Landfall.TABS.Weapon;
-using MiddleEarthRing.Assets.Code;
-using SLMod;
-using SLMod.Attributes;
-using SLMod.CosmeticSlot;
-using SLMod.Ext;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.Rendering.PostProcessing;
 
 namespace MiddleEarthRingCustomScripts;
 

@@ -4,7 +4,7 @@
  */
 using UnityEngine;
 using Landfall.TABS;
-using Uti;
+using static MiddleEarthRing.Uti;
 
 namespace MiddleEarthRingCustomScripts
 {

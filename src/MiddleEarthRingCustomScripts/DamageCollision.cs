@@ -5,7 +5,6 @@
  * struck unit and, if EffectPrefab is set, adds that effect or pings the existing one.
  */
 using Landfall.TABS;
-using Steamworks;
 using UnityEngine;
 
 namespace MiddleEarthRingCustomScripts
