@@ -129,7 +129,7 @@ public class BehaviourTests
         Frames.Advance(20);
         Assert.Equal("Retreat", Tactic(hurt));
 
-        var archer = DENLib.GetBlueprint("Black Swordsman").Spawn(new Vector3(-4f, 1f, 0f), Quaternion.identity, Team.Red).GetComponent<Unit>();
+        var archer = Plugin.Spawn("Black Swordsman", Team.Red, -4f, frames: 0);
         archer.data.weaponHandler.rightWeapon = Object.Instantiate(DENLib.GetObject("UndeadBook"), archer.transform).GetComponent<Weapon>();
         archer.data.targetData = enemy.data;
         Frames.Advance(20);

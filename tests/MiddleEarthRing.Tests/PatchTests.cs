@@ -12,7 +12,7 @@ public class PatchTests
     [Fact]
     public void HardRockZeroesHitsUnder200OnceTheUnitHasLived()
     {
-        var young = DENLib.GetBlueprint("Stone Man").Spawn(Vector3.zero, Quaternion.identity, Team.Red).GetComponent<Unit>();
+        var young = Plugin.Spawn("Stone Man", Team.Red, frames: 0);
         young.data.healthHandler.TakeDamage(199f, Vector3.zero);
         Assert.Equal(201f, young.data.health);
 

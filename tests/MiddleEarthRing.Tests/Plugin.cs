@@ -25,10 +25,11 @@ static class Plugin
     /// <summary>Starts the plug-in if it hasn't yet and clears what earlier tests left in the scene.</summary>
     public static void Ready() => SceneManager.LoadScene("Test");
 
-    public static Unit Spawn(string name, Team team, float x = 0f)
+    /// <summary>Spawns the unit and by default lets it live past the 0.3 s that TakeDamagePatch waits for.</summary>
+    public static Unit Spawn(string name, Team team, float x = 0f, int frames = 16)
     {
         var unit = DENLib.GetBlueprint(name).Spawn(new Vector3(x, 1f, 0f), Quaternion.identity, team).GetComponent<Unit>();
-        Frames.Advance(16);
+        Frames.Advance(frames);
         return unit;
     }
 
