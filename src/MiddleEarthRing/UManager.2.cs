@@ -1798,7 +1798,7 @@ namespace MiddleEarthRing
                 unit.gameObject.AddComponent<StabilizeMainRigRotationBehaviour>();
                 AncientArcherDeathEventBehaviour deathEvent = unit.gameObject.AddComponent<AncientArcherDeathEventBehaviour>();
                 deathEvent.skull = MUTI.LoBuGaOb("AncientSkullVFX");
-                deathEvent.bones = MUTI.LoBuGaOb("AncientSkullVFX");
+                deathEvent.bones = MUTI.LoBuGaOb("AncientBonesVFX");
                 // Assigning a tag in Unity throws if the tag is not defined in the project's tag
                 // list. So "UnitMesh" must exist before any of these bases spawn. Every
                 // SkinnedMeshRenderer under the unit, props included if already attached, gets the

@@ -956,7 +956,7 @@ namespace MiddleEarthRing
                 unit.gameObject.AddComponent<MiddleEarthRingCustomScripts.StabilizeMainRigRotationBehaviour>();
                 var behaviour_DeathEvent = unit.gameObject.AddComponent<MiddleEarthRingCustomScripts.AncientArcherDeathEventBehaviour>();
                 behaviour_DeathEvent.skull = MUTI.LoBuGaOb("AncientSkullVFX");
-                behaviour_DeathEvent.bones = MUTI.LoBuGaOb("AncientSkullVFX");
+                behaviour_DeathEvent.bones = MUTI.LoBuGaOb("AncientBonesVFX");
                 // Unity only accepts a tag that is defined in the project's tag list. Every object
                 // holding a SkinnedMeshRenderer, including the root if it has one, is tagged.
                 foreach (var child in unit.GetComponentsInChildren<SkinnedMeshRenderer>()) child.gameObject.tag = "UnitMesh";

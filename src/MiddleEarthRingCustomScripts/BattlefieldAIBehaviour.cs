@@ -179,6 +179,7 @@ namespace MiddleEarthRingCustomScripts
         {
             // Restore the parent's original walking before the brain is destroyed.
             if (movementHandler) movementHandler.multiplier = originalWalkSpeed;
+            if (data) data.healthHandler.deathEvent.RemoveListener(OnDeath);
             Destroy(this);
         }
 
