@@ -42,7 +42,7 @@ namespace MiddleEarthRing
             // sandbox map is entered, and in no other map.
             if (scene.name == "05_Sandbox_Medieval_VC")
             {
-                Instantiate(Uti.MUTI.LoBuGaOb("GutsSecretProp"));
+                Instantiate(Uti.MUTI.LoadBundleGameObject("GutsSecretProp"));
             }
         }
 

@@ -58,7 +58,7 @@ namespace MiddleEarthRing
             // Loaded once and passed as the third argument to every InitObject call. Every weapon,
             // move, base, clothing item, projectile, effect and explosion receives this same
             // sprite.
-            var csob = MUTI.LoBuTex2Sprite("MiddleEarthRingItemLogoTexture");
+            var csob = MUTI.LoadBundleSprite("MiddleEarthRingItemLogoTexture");
             // Tag text applied through MUTI.ItemCat.SetTag to weapons, moves, unit bases and
             // clothing. The projectiles, effects and explosions registered at the end of Init are
             // not tagged.
@@ -71,7 +71,7 @@ namespace MiddleEarthRing
             // Created before the units because seven of the eight CreateUnit calls take fctn1 as
             // their faction argument. The three-argument Color constructor sets alpha to 1, so the
             // colour is r 0.5, g 0.3, b 0.1, a 1.
-            var fctn1 = UTICreate.CreateFaction("Immortal Warlords", MUTI.LoBuTex2Sprite("Nordic_warlord"), true, true, new Color(0.5f, 0.3f, 0.1f), 9999, colr);
+            var fctn1 = UTICreate.CreateFaction("Immortal Warlords", MUTI.LoadBundleSprite("Nordic_warlord"), true, true, new Color(0.5f, 0.3f, 0.1f), 9999, colr);
             
             comment = "----------------------------------------------------------------------------------------------------------------------------";
             comment = "Custom Units";
@@ -81,17 +81,17 @@ namespace MiddleEarthRing
             // that DENLib.GetBlueprint looks up, so renaming a unit here requires the same edit in
             // both places. The number after the name is separate from the health SetBlueprint
             // assigns: Ancient Archer is given 240 here but health 70 later.
-            var tank1 = UTICreate.CreateUnit("Ancient Warrior", 200, cpos, colr, fctn1, MUTI.LoBuTex2Sprite("Ancient_Sword_Shield_Soldier"));
-            var ranged1 = UTICreate.CreateUnit("Ancient Archer", 240, cpos, colr, fctn1, MUTI.LoBuTex2Sprite("Ancient_Archers"));
-            var tank2 = UTICreate.CreateUnit("Stone Man", 750, cpos, colr, fctn1, MUTI.LoBuTex2Sprite("Golem"));
-            var melee1 = UTICreate.CreateUnit("Semi-Undead Blacksmith", 1000, cpos, colr, fctn1, MUTI.LoBuTex2Sprite("Half-Revenant_Smith"));
-            var melee2 = UTICreate.CreateUnit("Half-Undead Warrior", 1500, cpos, colr, fctn1, MUTI.LoBuTex2Sprite("Half-Revenant_Warrior"));
-            var caster1 = UTICreate.CreateUnit("Warlord Necromancer", 1800, cpos, colr, fctn1, MUTI.LoBuTex2Sprite("Necromancer"));
-            var support1 = UTICreate.CreateUnit("Warlord Commander", 3000, cpos, colr, fctn1, MUTI.LoBuTex2Sprite("Warlord_Monitor"));
+            var tank1 = UTICreate.CreateUnit("Ancient Warrior", 200, cpos, colr, fctn1, MUTI.LoadBundleSprite("Ancient_Sword_Shield_Soldier"));
+            var ranged1 = UTICreate.CreateUnit("Ancient Archer", 240, cpos, colr, fctn1, MUTI.LoadBundleSprite("Ancient_Archers"));
+            var tank2 = UTICreate.CreateUnit("Stone Man", 750, cpos, colr, fctn1, MUTI.LoadBundleSprite("Golem"));
+            var melee1 = UTICreate.CreateUnit("Semi-Undead Blacksmith", 1000, cpos, colr, fctn1, MUTI.LoadBundleSprite("Half-Revenant_Smith"));
+            var melee2 = UTICreate.CreateUnit("Half-Undead Warrior", 1500, cpos, colr, fctn1, MUTI.LoadBundleSprite("Half-Revenant_Warrior"));
+            var caster1 = UTICreate.CreateUnit("Warlord Necromancer", 1800, cpos, colr, fctn1, MUTI.LoadBundleSprite("Necromancer"));
+            var support1 = UTICreate.CreateUnit("Warlord Commander", 3000, cpos, colr, fctn1, MUTI.LoadBundleSprite("Warlord_Monitor"));
             // Unlike the other seven, this unit does not join fctn1. Its faction is fetched from
             // the game database by DatabaseID and passed through MUTI.SetFactionHidden.
             // SetBlueprint also gives it an unlock key.
-            var melee3 = UTICreate.CreateUnit("Black Swordsman", 6000, cpos, colr, MUTI.SetFactionHidden(TABSLib.landfallContentDatabase.GetFaction(new DatabaseID(-1, 1128865892))), MUTI.LoBuTex2Sprite("icon_guts"));
+            var melee3 = UTICreate.CreateUnit("Black Swordsman", 6000, cpos, colr, MUTI.SetFactionHidden(TABSLib.landfallContentDatabase.GetFaction(new DatabaseID(-1, 1128865892))), MUTI.LoadBundleSprite("icon_guts"));
             
             comment = "----------------------------------------------------------------------------------------------------------------------------";
             comment = "Custom Weapons";
@@ -100,42 +100,42 @@ namespace MiddleEarthRing
             // Each weapon follows the same two-step pattern: InitObject registers the asset loaded
             // under the same name, then SetTag files it under catt. SetBlueprint and SetWeapon
             // later find it by this exact string.
-            var wpch = UTICreate.InitObject("ChoppedSteelSlasherSword", MUTI.LoBuGaOb("ChoppedSteelSlasherSword"), csob, id, cpos, colr);
+            var wpch = UTICreate.InitObject("ChoppedSteelSlasherSword", MUTI.LoadBundleGameObject("ChoppedSteelSlasherSword"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(wpch, catt);
             
-            var wpff = UTICreate.InitObject("FirefistPunch", MUTI.LoBuGaOb("FirefistPunch"), csob, id, cpos, colr);
+            var wpff = UTICreate.InitObject("FirefistPunch", MUTI.LoadBundleGameObject("FirefistPunch"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(wpff, catt);
             
-            var wpih = UTICreate.InitObject("IronworkerHammer", MUTI.LoBuGaOb("IronworkerHammer"), csob, id, cpos, colr);
+            var wpih = UTICreate.InitObject("IronworkerHammer", MUTI.LoadBundleGameObject("IronworkerHammer"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(wpih, catt);
             
-            var wpub = UTICreate.InitObject("UndeadBook", MUTI.LoBuGaOb("UndeadBook"), csob, id, cpos, colr);
+            var wpub = UTICreate.InitObject("UndeadBook", MUTI.LoadBundleGameObject("UndeadBook"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(wpub, catt);
             
-            var wpus = UTICreate.InitObject("UndeadStaff", MUTI.LoBuGaOb("UndeadStaff"), csob, id, cpos, colr);
+            var wpus = UTICreate.InitObject("UndeadStaff", MUTI.LoadBundleGameObject("UndeadStaff"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(wpus, catt);
             
-            var wpsa = UTICreate.InitObject("SimpleHeavyAxe", MUTI.LoBuGaOb("SimpleHeavyAxe"), csob, id, cpos, colr);
+            var wpsa = UTICreate.InitObject("SimpleHeavyAxe", MUTI.LoadBundleGameObject("SimpleHeavyAxe"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(wpsa, catt);
             
-            var wpab = UTICreate.InitObject("AncientArcherBow", MUTI.LoBuGaOb("AncientArcherBow"), csob, id, cpos, colr);
+            var wpab = UTICreate.InitObject("AncientArcherBow", MUTI.LoadBundleGameObject("AncientArcherBow"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(wpab, catt);
             
-            var wpaa = UTICreate.InitObject("AncientWarriorShield", MUTI.LoBuGaOb("AncientWarriorShield"), csob, id, cpos, colr);
+            var wpaa = UTICreate.InitObject("AncientWarriorShield", MUTI.LoadBundleGameObject("AncientWarriorShield"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(wpaa, catt);
             
-            var wpas = UTICreate.InitObject("AncientWarriorSword", MUTI.LoBuGaOb("AncientWarriorSword"), csob, id, cpos, colr);
+            var wpas = UTICreate.InitObject("AncientWarriorSword", MUTI.LoadBundleGameObject("AncientWarriorSword"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(wpas, catt);
             
-            var wpgd = UTICreate.InitObject("GutsDragonslayer", MUTI.LoBuGaOb("GutsDragonslayer"), csob, id, cpos, colr);
+            var wpgd = UTICreate.InitObject("GutsDragonslayer", MUTI.LoadBundleGameObject("GutsDragonslayer"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(wpgd, catt);
             
-            var wpuw = UTICreate.InitObject("UndeadWarhammer", MUTI.LoBuGaOb("UndeadWarhammer"), csob, id, cpos, colr);
+            var wpuw = UTICreate.InitObject("UndeadWarhammer", MUTI.LoadBundleGameObject("UndeadWarhammer"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(wpuw, catt);
             
             // No unit in SetBlueprint holds this weapon directly, but SetWeapon gives it the same
             // unstuck component, hit effect and spawned explosion as UndeadWarhammer.
-            var wpus2 = UTICreate.InitObject("UndeadWarhammerSideway", MUTI.LoBuGaOb("UndeadWarhammerSideway"), csob, id, cpos, colr);
+            var wpus2 = UTICreate.InitObject("UndeadWarhammerSideway", MUTI.LoadBundleGameObject("UndeadWarhammerSideway"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(wpus2, catt);
             
             comment = "----------------------------------------------------------------------------------------------------------------------------";
@@ -145,55 +145,55 @@ namespace MiddleEarthRing
             // Moves are registered like weapons. SetBlueprint places them on units through
             // objectsToSpawnAsChildren, and SetCombatMove adds behaviour to six of them by name.
             // The other moves keep their prefab setup.
-            var move1 = UTICreate.InitObject("Move_BackpoofDodge", MUTI.LoBuGaOb("Move_BackpoofDodge"), csob, id, cpos, colr);
+            var move1 = UTICreate.InitObject("Move_BackpoofDodge", MUTI.LoadBundleGameObject("Move_BackpoofDodge"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(move1, catt);
             
-            var move2 = UTICreate.InitObject("Move_HellfireAppraisal", MUTI.LoBuGaOb("Move_HellfireAppraisal"), csob, id, cpos, colr);
+            var move2 = UTICreate.InitObject("Move_HellfireAppraisal", MUTI.LoadBundleGameObject("Move_HellfireAppraisal"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(move2, catt);
             
             // SetCombatMove attaches a RandomUnitBlueprintSpawner to this move, listing the
             // Semi-Undead Blacksmith and Half-Undead Warrior blueprints. Warlord Commander is the
             // unit that carries it.
-            var move3 = UTICreate.InitObject("Move_SummonReinforcement", MUTI.LoBuGaOb("Move_SummonReinforcement"), csob, id, cpos, colr);
+            var move3 = UTICreate.InitObject("Move_SummonReinforcement", MUTI.LoadBundleGameObject("Move_SummonReinforcement"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(move3, catt);
             
-            var move4 = UTICreate.InitObject("Move_GrapplingCharge", MUTI.LoBuGaOb("Move_GrapplingCharge"), csob, id, cpos, colr);
+            var move4 = UTICreate.InitObject("Move_GrapplingCharge", MUTI.LoadBundleGameObject("Move_GrapplingCharge"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(move4, catt);
             
             // SetCombatMove points this move's UnitSpawner at the Stone Man blueprint. Since the
             // Semi-Undead Blacksmith carries this move, that unit is the one that spawns Stone
             // Men.
-            var move5 = UTICreate.InitObject("Move_GolemCarve", MUTI.LoBuGaOb("Move_GolemCarve"), csob, id, cpos, colr);
+            var move5 = UTICreate.InitObject("Move_GolemCarve", MUTI.LoadBundleGameObject("Move_GolemCarve"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(move5, catt);
             
-            var move6 = UTICreate.InitObject("Move_HardenedBodyPassive", MUTI.LoBuGaOb("Move_HardenedBodyPassive"), csob, id, cpos, colr);
+            var move6 = UTICreate.InitObject("Move_HardenedBodyPassive", MUTI.LoadBundleGameObject("Move_HardenedBodyPassive"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(move6, catt);
             
-            var move7 = UTICreate.InitObject("Move_SoulsAttackCommand", MUTI.LoBuGaOb("Move_SoulsAttackCommand"), csob, id, cpos, colr);
+            var move7 = UTICreate.InitObject("Move_SoulsAttackCommand", MUTI.LoadBundleGameObject("Move_SoulsAttackCommand"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(move7, catt);
             
-            var move8 = UTICreate.InitObject("Move_HardRockPassive", MUTI.LoBuGaOb("Move_HardRockPassive"), csob, id, cpos, colr);
+            var move8 = UTICreate.InitObject("Move_HardRockPassive", MUTI.LoadBundleGameObject("Move_HardRockPassive"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(move8, catt);
             
-            var move9 = UTICreate.InitObject("Move_StrugglerPassive", MUTI.LoBuGaOb("Move_StrugglerPassive"), csob, id, cpos, colr);
+            var move9 = UTICreate.InitObject("Move_StrugglerPassive", MUTI.LoadBundleGameObject("Move_StrugglerPassive"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(move9, catt);
             
-            var move10 = UTICreate.InitObject("Move_BattlefieldExperience", MUTI.LoBuGaOb("Move_BattlefieldExperience"), csob, id, cpos, colr);
+            var move10 = UTICreate.InitObject("Move_BattlefieldExperience", MUTI.LoadBundleGameObject("Move_BattlefieldExperience"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(move10, catt);
             
-            var move11 = UTICreate.InitObject("Move_JumpSlam", MUTI.LoBuGaOb("Move_JumpSlam"), csob, id, cpos, colr);
+            var move11 = UTICreate.InitObject("Move_JumpSlam", MUTI.LoadBundleGameObject("Move_JumpSlam"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(move11, catt);
             
-            var move12 = UTICreate.InitObject("Move_StrongParry", MUTI.LoBuGaOb("Move_StrongParry"), csob, id, cpos, colr);
+            var move12 = UTICreate.InitObject("Move_StrongParry", MUTI.LoadBundleGameObject("Move_StrongParry"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(move12, catt);
             
-            var move13 = UTICreate.InitObject("Move_BigSlash", MUTI.LoBuGaOb("Move_BigSlash"), csob, id, cpos, colr);
+            var move13 = UTICreate.InitObject("Move_BigSlash", MUTI.LoadBundleGameObject("Move_BigSlash"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(move13, catt);
             
-            var move14 = UTICreate.InitObject("Move_RollBody", MUTI.LoBuGaOb("Move_RollBody"), csob, id, cpos, colr);
+            var move14 = UTICreate.InitObject("Move_RollBody", MUTI.LoadBundleGameObject("Move_RollBody"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(move14, catt);
             
-            var move15 = UTICreate.InitObject("Move_ForwardCharge", MUTI.LoBuGaOb("Move_ForwardCharge"), csob, id, cpos, colr);
+            var move15 = UTICreate.InitObject("Move_ForwardCharge", MUTI.LoadBundleGameObject("Move_ForwardCharge"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(move15, catt);
             
             comment = "----------------------------------------------------------------------------------------------------------------------------";
@@ -203,19 +203,19 @@ namespace MiddleEarthRing
             // SetBlueprint assigns these bases to units. SetUnits then recognises each built unit
             // by comparing its GameObject name with a base's name, so these names must stay unique
             // among the bases.
-            var ubase1 = UTICreate.InitObject("Humanoid_Undead_Buff", MUTI.LoBuGaOb("Humanoid_Undead_Buff"), csob, id, cpos, colr);
+            var ubase1 = UTICreate.InitObject("Humanoid_Undead_Buff", MUTI.LoadBundleGameObject("Humanoid_Undead_Buff"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(ubase1, catt);
             
-            var ubase2 = UTICreate.InitObject("HumanoidRottenBase", MUTI.LoBuGaOb("HumanoidRottenBase"), csob, id, cpos, colr);
+            var ubase2 = UTICreate.InitObject("HumanoidRottenBase", MUTI.LoadBundleGameObject("HumanoidRottenBase"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(ubase2, catt);
             
-            var ubase3 = UTICreate.InitObject("StoneMan_UnitBase", MUTI.LoBuGaOb("StoneMan_UnitBase"), csob, id, cpos, colr);
+            var ubase3 = UTICreate.InitObject("StoneMan_UnitBase", MUTI.LoadBundleGameObject("StoneMan_UnitBase"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(ubase3, catt);
             
-            var ubase4 = UTICreate.InitObject("AncientArcherBase", MUTI.LoBuGaOb("AncientArcherBase"), csob, id, cpos, colr);
+            var ubase4 = UTICreate.InitObject("AncientArcherBase", MUTI.LoadBundleGameObject("AncientArcherBase"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(ubase4, catt);
 
-            var ubase5 = UTICreate.InitObject("Humanoid_Buff", MUTI.LoBuGaOb("Humanoid_Buff"), csob, id, cpos, colr);
+            var ubase5 = UTICreate.InitObject("Humanoid_Buff", MUTI.LoadBundleGameObject("Humanoid_Buff"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(ubase5, catt);
             
             comment = "----------------------------------------------------------------------------------------------------------------------------";
@@ -225,232 +225,232 @@ namespace MiddleEarthRing
             // Clothing is referenced only through the m_props arrays in SetBlueprint. SetClothes
             // leaves these objects unchanged, so their setup comes entirely from the loaded
             // assets.
-            var cloth1 = UTICreate.InitObject("SpawnEyes_Ancient", MUTI.LoBuGaOb("SpawnEyes_Ancient"), csob, id, cpos, colr);
+            var cloth1 = UTICreate.InitObject("SpawnEyes_Ancient", MUTI.LoadBundleGameObject("SpawnEyes_Ancient"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth1, catt);
             
-            var cloth2 = UTICreate.InitObject("AncientWarriorSuitChestplate", MUTI.LoBuGaOb("AncientWarriorSuitChestplate"), csob, id, cpos, colr);
+            var cloth2 = UTICreate.InitObject("AncientWarriorSuitChestplate", MUTI.LoadBundleGameObject("AncientWarriorSuitChestplate"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth2, catt);
             
-            var cloth3 = UTICreate.InitObject("AncientWarriorSuitGauntlet", MUTI.LoBuGaOb("AncientWarriorSuitGauntlet"), csob, id, cpos, colr);
+            var cloth3 = UTICreate.InitObject("AncientWarriorSuitGauntlet", MUTI.LoadBundleGameObject("AncientWarriorSuitGauntlet"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth3, catt);
             
-            var cloth4 = UTICreate.InitObject("AncientWarriorSuitShawl", MUTI.LoBuGaOb("AncientWarriorSuitShawl"), csob, id, cpos, colr);
+            var cloth4 = UTICreate.InitObject("AncientWarriorSuitShawl", MUTI.LoadBundleGameObject("AncientWarriorSuitShawl"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth4, catt);
             
-            var cloth5 = UTICreate.InitObject("AncientWarriorSuitArmArmor", MUTI.LoBuGaOb("AncientWarriorSuitArmArmor"), csob, id, cpos, colr);
+            var cloth5 = UTICreate.InitObject("AncientWarriorSuitArmArmor", MUTI.LoadBundleGameObject("AncientWarriorSuitArmArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth5, catt);
             
-            var cloth6 = UTICreate.InitObject("AncientWarriorSuitPants", MUTI.LoBuGaOb("AncientWarriorSuitPants"), csob, id, cpos, colr);
+            var cloth6 = UTICreate.InitObject("AncientWarriorSuitPants", MUTI.LoadBundleGameObject("AncientWarriorSuitPants"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth6, catt);
             
-            var cloth7 = UTICreate.InitObject("AncientWarriorSuitMask", MUTI.LoBuGaOb("AncientWarriorSuitMask"), csob, id, cpos, colr);
+            var cloth7 = UTICreate.InitObject("AncientWarriorSuitMask", MUTI.LoadBundleGameObject("AncientWarriorSuitMask"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth7, catt);
             
-            var cloth8 = UTICreate.InitObject("AncientWarriorSuitHemming", MUTI.LoBuGaOb("AncientWarriorSuitHemming"), csob, id, cpos, colr);
+            var cloth8 = UTICreate.InitObject("AncientWarriorSuitHemming", MUTI.LoadBundleGameObject("AncientWarriorSuitHemming"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth8, catt);
             
-            var cloth9 = UTICreate.InitObject("AncientWarriorSuitShirt", MUTI.LoBuGaOb("AncientWarriorSuitShirt"), csob, id, cpos, colr);
+            var cloth9 = UTICreate.InitObject("AncientWarriorSuitShirt", MUTI.LoadBundleGameObject("AncientWarriorSuitShirt"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth9, catt);
 
-            var cloth10 = UTICreate.InitObject("AncientWarriorSuitCalfArmor", MUTI.LoBuGaOb("AncientWarriorSuitCalfArmor"), csob, id, cpos, colr);
+            var cloth10 = UTICreate.InitObject("AncientWarriorSuitCalfArmor", MUTI.LoadBundleGameObject("AncientWarriorSuitCalfArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth10, catt);
 
-            var cloth11 = UTICreate.InitObject("AncientWarriorSuitShoe", MUTI.LoBuGaOb("AncientWarriorSuitShoe"), csob, id, cpos, colr);
+            var cloth11 = UTICreate.InitObject("AncientWarriorSuitShoe", MUTI.LoadBundleGameObject("AncientWarriorSuitShoe"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth11, catt);
             
-            var cloth12 = UTICreate.InitObject("AncientCalfArmor", MUTI.LoBuGaOb("AncientCalfArmor"), csob, id, cpos, colr);
+            var cloth12 = UTICreate.InitObject("AncientCalfArmor", MUTI.LoadBundleGameObject("AncientCalfArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth12, catt);
             
-            var cloth13 = UTICreate.InitObject("AncientMetalHandguard", MUTI.LoBuGaOb("AncientMetalHandguard"), csob, id, cpos, colr);
+            var cloth13 = UTICreate.InitObject("AncientMetalHandguard", MUTI.LoadBundleGameObject("AncientMetalHandguard"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth13, catt);
             
-            var cloth14 = UTICreate.InitObject("AncientArmletHandarmor", MUTI.LoBuGaOb("AncientArmletHandarmor"), csob, id, cpos, colr);
+            var cloth14 = UTICreate.InitObject("AncientArmletHandarmor", MUTI.LoadBundleGameObject("AncientArmletHandarmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth14, catt);
             
-            var cloth15 = UTICreate.InitObject("BrokenAncientShoulderArmor", MUTI.LoBuGaOb("BrokenAncientShoulderArmor"), csob, id, cpos, colr);
+            var cloth15 = UTICreate.InitObject("BrokenAncientShoulderArmor", MUTI.LoadBundleGameObject("BrokenAncientShoulderArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth15, catt);
             
-            var cloth16 = UTICreate.InitObject("AncientShoulderArmor", MUTI.LoBuGaOb("AncientShoulderArmor"), csob, id, cpos, colr);
+            var cloth16 = UTICreate.InitObject("AncientShoulderArmor", MUTI.LoadBundleGameObject("AncientShoulderArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth16, catt);
             
-            var cloth17 = UTICreate.InitObject("AncientShoulderMetalArmor", MUTI.LoBuGaOb("AncientShoulderMetalArmor"), csob, id, cpos, colr);
+            var cloth17 = UTICreate.InitObject("AncientShoulderMetalArmor", MUTI.LoadBundleGameObject("AncientShoulderMetalArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth17, catt);
             
-            var cloth18 = UTICreate.InitObject("AncientArcherQuiver", MUTI.LoBuGaOb("AncientArcherQuiver"), csob, id, cpos, colr);
+            var cloth18 = UTICreate.InitObject("AncientArcherQuiver", MUTI.LoadBundleGameObject("AncientArcherQuiver"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth18, catt);
 
-            var cloth19 = UTICreate.InitObject("AncientArcherHelmet", MUTI.LoBuGaOb("AncientArcherHelmet"), csob, id, cpos, colr);
+            var cloth19 = UTICreate.InitObject("AncientArcherHelmet", MUTI.LoadBundleGameObject("AncientArcherHelmet"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth19, catt);
             
-            var cloth20 = UTICreate.InitObject("AncientArcherHemming", MUTI.LoBuGaOb("AncientArcherHemming"), csob, id, cpos, colr);
+            var cloth20 = UTICreate.InitObject("AncientArcherHemming", MUTI.LoadBundleGameObject("AncientArcherHemming"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth20, catt);
             
-            var cloth21 = UTICreate.InitObject("StoneManArmGuard", MUTI.LoBuGaOb("StoneManArmGuard"), csob, id, cpos, colr);
+            var cloth21 = UTICreate.InitObject("StoneManArmGuard", MUTI.LoadBundleGameObject("StoneManArmGuard"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth21, catt);
             
-            var cloth22 = UTICreate.InitObject("StoneManCalfArmor", MUTI.LoBuGaOb("StoneManCalfArmor"), csob, id, cpos, colr);
+            var cloth22 = UTICreate.InitObject("StoneManCalfArmor", MUTI.LoadBundleGameObject("StoneManCalfArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth22, catt);
             
-            var cloth23 = UTICreate.InitObject("StoneManHemming", MUTI.LoBuGaOb("StoneManHemming"), csob, id, cpos, colr);
+            var cloth23 = UTICreate.InitObject("StoneManHemming", MUTI.LoadBundleGameObject("StoneManHemming"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth23, catt);
             
-            var cloth24 = UTICreate.InitObject("StoneManLeash", MUTI.LoBuGaOb("StoneManLeash"), csob, id, cpos, colr);
+            var cloth24 = UTICreate.InitObject("StoneManLeash", MUTI.LoadBundleGameObject("StoneManLeash"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth24, catt);
 
-            var cloth25 = UTICreate.InitObject("StoneManPant", MUTI.LoBuGaOb("StoneManPant"), csob, id, cpos, colr);
+            var cloth25 = UTICreate.InitObject("StoneManPant", MUTI.LoadBundleGameObject("StoneManPant"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth25, catt);
             
-            var cloth26 = UTICreate.InitObject("HalfUndeadBlacksmithApronsNBelt", MUTI.LoBuGaOb("HalfUndeadBlacksmithApronsNBelt"), csob, id, cpos, colr);
+            var cloth26 = UTICreate.InitObject("HalfUndeadBlacksmithApronsNBelt", MUTI.LoadBundleGameObject("HalfUndeadBlacksmithApronsNBelt"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth26, catt);
             
-            var cloth27 = UTICreate.InitObject("HalfUndeadBlacksmithTrunks", MUTI.LoBuGaOb("HalfUndeadBlacksmithTrunks"), csob, id, cpos, colr);
+            var cloth27 = UTICreate.InitObject("HalfUndeadBlacksmithTrunks", MUTI.LoadBundleGameObject("HalfUndeadBlacksmithTrunks"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth27, catt);
             
-            var cloth28 = UTICreate.InitObject("HalfUndeadBlacksmithMask", MUTI.LoBuGaOb("HalfUndeadBlacksmithMask"), csob, id, cpos, colr);
+            var cloth28 = UTICreate.InitObject("HalfUndeadBlacksmithMask", MUTI.LoadBundleGameObject("HalfUndeadBlacksmithMask"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth28, catt);
             
-            var cloth29 = UTICreate.InitObject("HalfUndeadBlacksmithWristband", MUTI.LoBuGaOb("HalfUndeadBlacksmithWristband"), csob, id, cpos, colr);
+            var cloth29 = UTICreate.InitObject("HalfUndeadBlacksmithWristband", MUTI.LoadBundleGameObject("HalfUndeadBlacksmithWristband"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth29, catt);
             
-            var cloth30 = UTICreate.InitObject("HalfUndeadBlacksmithThighArmor", MUTI.LoBuGaOb("HalfUndeadBlacksmithThighArmor"), csob, id, cpos, colr);
+            var cloth30 = UTICreate.InitObject("HalfUndeadBlacksmithThighArmor", MUTI.LoadBundleGameObject("HalfUndeadBlacksmithThighArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth30, catt);
             
-            var cloth31 = UTICreate.InitObject("HalfUndeadBlacksmithCalf", MUTI.LoBuGaOb("HalfUndeadBlacksmithCalf"), csob, id, cpos, colr);
+            var cloth31 = UTICreate.InitObject("HalfUndeadBlacksmithCalf", MUTI.LoadBundleGameObject("HalfUndeadBlacksmithCalf"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth31, catt);
 
-            var cloth31a = UTICreate.InitObject("HalfUndeadBlacksmithAnvil", MUTI.LoBuGaOb("HalfUndeadBlacksmithAnvil"), csob, id, cpos, colr);
+            var cloth31a = UTICreate.InitObject("HalfUndeadBlacksmithAnvil", MUTI.LoadBundleGameObject("HalfUndeadBlacksmithAnvil"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth31a, catt);
             
-            var cloth32 = UTICreate.InitObject("SpawnEyes_HalfUndead", MUTI.LoBuGaOb("SpawnEyes_HalfUndead"), csob, id, cpos, colr);
+            var cloth32 = UTICreate.InitObject("SpawnEyes_HalfUndead", MUTI.LoadBundleGameObject("SpawnEyes_HalfUndead"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth32, catt);
             
-            var cloth33 = UTICreate.InitObject("HalfUndeadWarriorElbowArmor", MUTI.LoBuGaOb("HalfUndeadWarriorElbowArmor"), csob, id, cpos, colr);
+            var cloth33 = UTICreate.InitObject("HalfUndeadWarriorElbowArmor", MUTI.LoadBundleGameObject("HalfUndeadWarriorElbowArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth33, catt);
             
-            var cloth34 = UTICreate.InitObject("HalfUndeadWarriorHair", MUTI.LoBuGaOb("HalfUndeadWarriorHair"), csob, id, cpos, colr);
+            var cloth34 = UTICreate.InitObject("HalfUndeadWarriorHair", MUTI.LoadBundleGameObject("HalfUndeadWarriorHair"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth34, catt);
             
-            var cloth35 = UTICreate.InitObject("HalfUndeadWarriorCalfArmor", MUTI.LoBuGaOb("HalfUndeadWarriorCalfArmor"), csob, id, cpos, colr);
+            var cloth35 = UTICreate.InitObject("HalfUndeadWarriorCalfArmor", MUTI.LoadBundleGameObject("HalfUndeadWarriorCalfArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth35, catt);
             
-            var cloth36 = UTICreate.InitObject("HalfUndeadWarriorArmGuard", MUTI.LoBuGaOb("HalfUndeadWarriorArmGuard"), csob, id, cpos, colr);
+            var cloth36 = UTICreate.InitObject("HalfUndeadWarriorArmGuard", MUTI.LoadBundleGameObject("HalfUndeadWarriorArmGuard"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth36, catt);
             
-            var cloth37 = UTICreate.InitObject("HalfUndeadWarriorPants", MUTI.LoBuGaOb("HalfUndeadWarriorPants"), csob, id, cpos, colr);
+            var cloth37 = UTICreate.InitObject("HalfUndeadWarriorPants", MUTI.LoadBundleGameObject("HalfUndeadWarriorPants"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth37, catt);
             
-            var cloth38 = UTICreate.InitObject("HalfUndeadWarriorHelmet", MUTI.LoBuGaOb("HalfUndeadWarriorHelmet"), csob, id, cpos, colr);
+            var cloth38 = UTICreate.InitObject("HalfUndeadWarriorHelmet", MUTI.LoadBundleGameObject("HalfUndeadWarriorHelmet"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth38, catt);
             
-            var cloth39 = UTICreate.InitObject("HalfUndeadWarriorWristBand", MUTI.LoBuGaOb("HalfUndeadWarriorWristBand"), csob, id, cpos, colr);
+            var cloth39 = UTICreate.InitObject("HalfUndeadWarriorWristBand", MUTI.LoadBundleGameObject("HalfUndeadWarriorWristBand"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth39, catt);
             
-            var cloth40 = UTICreate.InitObject("HalfUndeadWarriorHemming", MUTI.LoBuGaOb("HalfUndeadWarriorHemming"), csob, id, cpos, colr);
+            var cloth40 = UTICreate.InitObject("HalfUndeadWarriorHemming", MUTI.LoadBundleGameObject("HalfUndeadWarriorHemming"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth40, catt);
 
-            var cloth41 = UTICreate.InitObject("HalfUndeadWarriorArrowWounds", MUTI.LoBuGaOb("HalfUndeadWarriorArrowWounds"), csob, id, cpos, colr);
+            var cloth41 = UTICreate.InitObject("HalfUndeadWarriorArrowWounds", MUTI.LoadBundleGameObject("HalfUndeadWarriorArrowWounds"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth41, catt);
             
-            var cloth42 = UTICreate.InitObject("WarlordNecromancerPants", MUTI.LoBuGaOb("WarlordNecromancerPants"), csob, id, cpos, colr);
+            var cloth42 = UTICreate.InitObject("WarlordNecromancerPants", MUTI.LoadBundleGameObject("WarlordNecromancerPants"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth42, catt);
             
-            var cloth43 = UTICreate.InitObject("WarlordNecromancerPennant", MUTI.LoBuGaOb("WarlordNecromancerPennant"), csob, id, cpos, colr);
+            var cloth43 = UTICreate.InitObject("WarlordNecromancerPennant", MUTI.LoadBundleGameObject("WarlordNecromancerPennant"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth43, catt);
             
-            var cloth44 = UTICreate.InitObject("WarlordNecromancerRing", MUTI.LoBuGaOb("WarlordNecromancerRing"), csob, id, cpos, colr);
+            var cloth44 = UTICreate.InitObject("WarlordNecromancerRing", MUTI.LoadBundleGameObject("WarlordNecromancerRing"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth44, catt);
             
-            var cloth45 = UTICreate.InitObject("WarlordNecromancerOutwear", MUTI.LoBuGaOb("WarlordNecromancerOutwear"), csob, id, cpos, colr);
+            var cloth45 = UTICreate.InitObject("WarlordNecromancerOutwear", MUTI.LoadBundleGameObject("WarlordNecromancerOutwear"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth45, catt);
 
-            var cloth46 = UTICreate.InitObject("WarlordNecromancerSpikes", MUTI.LoBuGaOb("WarlordNecromancerSpikes"), csob, id, cpos, colr);
+            var cloth46 = UTICreate.InitObject("WarlordNecromancerSpikes", MUTI.LoadBundleGameObject("WarlordNecromancerSpikes"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth46, catt);
             
-            var cloth47 = UTICreate.InitObject("WarlordNecromancerShoulderArmor", MUTI.LoBuGaOb("WarlordNecromancerShoulderArmor"), csob, id, cpos, colr);
+            var cloth47 = UTICreate.InitObject("WarlordNecromancerShoulderArmor", MUTI.LoadBundleGameObject("WarlordNecromancerShoulderArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth47, catt);
             
-            var cloth48 = UTICreate.InitObject("WarlordNecromancerHemming", MUTI.LoBuGaOb("WarlordNecromancerHemming"), csob, id, cpos, colr);
+            var cloth48 = UTICreate.InitObject("WarlordNecromancerHemming", MUTI.LoadBundleGameObject("WarlordNecromancerHemming"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth48, catt);
             
-            var cloth49 = UTICreate.InitObject("WarlordCommanderThighArmor", MUTI.LoBuGaOb("WarlordCommanderThighArmor"), csob, id, cpos, colr);
+            var cloth49 = UTICreate.InitObject("WarlordCommanderThighArmor", MUTI.LoadBundleGameObject("WarlordCommanderThighArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth49, catt);
             
-            var cloth50 = UTICreate.InitObject("WarlordCommanderElbowArmor", MUTI.LoBuGaOb("WarlordCommanderElbowArmor"), csob, id, cpos, colr);
+            var cloth50 = UTICreate.InitObject("WarlordCommanderElbowArmor", MUTI.LoadBundleGameObject("WarlordCommanderElbowArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth50, catt);
             
-            var cloth51 = UTICreate.InitObject("WarlordCommanderKneeArmor", MUTI.LoBuGaOb("WarlordCommanderKneeArmor"), csob, id, cpos, colr);
+            var cloth51 = UTICreate.InitObject("WarlordCommanderKneeArmor", MUTI.LoadBundleGameObject("WarlordCommanderKneeArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth51, catt);
             
-            var cloth52 = UTICreate.InitObject("WarlordCommanderPants", MUTI.LoBuGaOb("WarlordCommanderPants"), csob, id, cpos, colr);
+            var cloth52 = UTICreate.InitObject("WarlordCommanderPants", MUTI.LoadBundleGameObject("WarlordCommanderPants"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth52, catt);
 
-            var cloth53 = UTICreate.InitObject("WarlordCommanderFingerhookGloves", MUTI.LoBuGaOb("WarlordCommanderFingerhookGloves"), csob, id, cpos, colr);
+            var cloth53 = UTICreate.InitObject("WarlordCommanderFingerhookGloves", MUTI.LoadBundleGameObject("WarlordCommanderFingerhookGloves"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth53, catt);
             
-            var cloth54 = UTICreate.InitObject("WarlordCommanderBackFur", MUTI.LoBuGaOb("WarlordCommanderBackFur"), csob, id, cpos, colr);
+            var cloth54 = UTICreate.InitObject("WarlordCommanderBackFur", MUTI.LoadBundleGameObject("WarlordCommanderBackFur"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth54, catt);
             
-            var cloth55 = UTICreate.InitObject("WarlordCommanderHemming", MUTI.LoBuGaOb("WarlordCommanderHemming"), csob, id, cpos, colr);
+            var cloth55 = UTICreate.InitObject("WarlordCommanderHemming", MUTI.LoadBundleGameObject("WarlordCommanderHemming"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth55, catt);
             
-            var cloth56 = UTICreate.InitObject("WarlordCommanderHelmetArmor", MUTI.LoBuGaOb("WarlordCommanderHelmetArmor"), csob, id, cpos, colr);
+            var cloth56 = UTICreate.InitObject("WarlordCommanderHelmetArmor", MUTI.LoadBundleGameObject("WarlordCommanderHelmetArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth56, catt);
             
-            var cloth57 = UTICreate.InitObject("WarlordCommanderChestArmor", MUTI.LoBuGaOb("WarlordCommanderChestArmor"), csob, id, cpos, colr);
+            var cloth57 = UTICreate.InitObject("WarlordCommanderChestArmor", MUTI.LoadBundleGameObject("WarlordCommanderChestArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth57, catt);
 
-            var cloth58 = UTICreate.InitObject("WarlordCommanderCalfArmor", MUTI.LoBuGaOb("WarlordCommanderCalfArmor"), csob, id, cpos, colr);
+            var cloth58 = UTICreate.InitObject("WarlordCommanderCalfArmor", MUTI.LoadBundleGameObject("WarlordCommanderCalfArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth58, catt);
             
-            var cloth59 = UTICreate.InitObject("WarlordCommanderWaistArmor", MUTI.LoBuGaOb("WarlordCommanderWaistArmor"), csob, id, cpos, colr);
+            var cloth59 = UTICreate.InitObject("WarlordCommanderWaistArmor", MUTI.LoadBundleGameObject("WarlordCommanderWaistArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth59, catt);
             
-            var cloth60 = UTICreate.InitObject("WarlordCommanderShoulderArmor", MUTI.LoBuGaOb("WarlordCommanderShoulderArmor"), csob, id, cpos, colr);
+            var cloth60 = UTICreate.InitObject("WarlordCommanderShoulderArmor", MUTI.LoadBundleGameObject("WarlordCommanderShoulderArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth60, catt);
             
-            var cloth61 = UTICreate.InitObject("WarlordCommanderArmArmor", MUTI.LoBuGaOb("WarlordCommanderArmArmor"), csob, id, cpos, colr);
+            var cloth61 = UTICreate.InitObject("WarlordCommanderArmArmor", MUTI.LoadBundleGameObject("WarlordCommanderArmArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth61, catt);
 
-            var cloth62 = UTICreate.InitObject("WarlordCommanderShoesArmor", MUTI.LoBuGaOb("WarlordCommanderShoesArmor"), csob, id, cpos, colr);
+            var cloth62 = UTICreate.InitObject("WarlordCommanderShoesArmor", MUTI.LoadBundleGameObject("WarlordCommanderShoesArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth62, catt);
             
-            var cloth63 = UTICreate.InitObject("BlackSwordsmanThighArmor", MUTI.LoBuGaOb("BlackSwordsmanThighArmor"), csob, id, cpos, colr);
+            var cloth63 = UTICreate.InitObject("BlackSwordsmanThighArmor", MUTI.LoadBundleGameObject("BlackSwordsmanThighArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth63, catt);
             
-            var cloth64 = UTICreate.InitObject("BlackSwordsmanHair", MUTI.LoBuGaOb("BlackSwordsmanHair"), csob, id, cpos, colr);
+            var cloth64 = UTICreate.InitObject("BlackSwordsmanHair", MUTI.LoadBundleGameObject("BlackSwordsmanHair"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth64, catt);
             
-            var cloth65 = UTICreate.InitObject("BlackSwordsmanCape", MUTI.LoBuGaOb("BlackSwordsmanCape"), csob, id, cpos, colr);
+            var cloth65 = UTICreate.InitObject("BlackSwordsmanCape", MUTI.LoadBundleGameObject("BlackSwordsmanCape"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth65, catt);
             
-            var cloth66 = UTICreate.InitObject("BlackSwordsmanChestplate", MUTI.LoBuGaOb("BlackSwordsmanChestplate"), csob, id, cpos, colr);
+            var cloth66 = UTICreate.InitObject("BlackSwordsmanChestplate", MUTI.LoadBundleGameObject("BlackSwordsmanChestplate"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth66, catt);
 
-            var cloth67 = UTICreate.InitObject("BlackSwordsmanShoulderArmor", MUTI.LoBuGaOb("BlackSwordsmanShoulderArmor"), csob, id, cpos, colr);
+            var cloth67 = UTICreate.InitObject("BlackSwordsmanShoulderArmor", MUTI.LoadBundleGameObject("BlackSwordsmanShoulderArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth67, catt);
             
-            var cloth68 = UTICreate.InitObject("BlackSwordsmanLeftArmBandage", MUTI.LoBuGaOb("BlackSwordsmanLeftArmBandage"), csob, id, cpos, colr);
+            var cloth68 = UTICreate.InitObject("BlackSwordsmanLeftArmBandage", MUTI.LoadBundleGameObject("BlackSwordsmanLeftArmBandage"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth68, catt);
             
-            var cloth69 = UTICreate.InitObject("BlackSwordsmanRightArmBandage", MUTI.LoBuGaOb("BlackSwordsmanRightArmBandage"), csob, id, cpos, colr);
+            var cloth69 = UTICreate.InitObject("BlackSwordsmanRightArmBandage", MUTI.LoadBundleGameObject("BlackSwordsmanRightArmBandage"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth69, catt);
             
-            var cloth70 = UTICreate.InitObject("BlackSwordsmanPants", MUTI.LoBuGaOb("BlackSwordsmanPants"), csob, id, cpos, colr);
+            var cloth70 = UTICreate.InitObject("BlackSwordsmanPants", MUTI.LoadBundleGameObject("BlackSwordsmanPants"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth70, catt);
             
-            var cloth71 = UTICreate.InitObject("BlackSwordsmanUpperArmArmor", MUTI.LoBuGaOb("BlackSwordsmanUpperArmArmor"), csob, id, cpos, colr);
+            var cloth71 = UTICreate.InitObject("BlackSwordsmanUpperArmArmor", MUTI.LoadBundleGameObject("BlackSwordsmanUpperArmArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth71, catt);
 
-            var cloth72 = UTICreate.InitObject("BlackSwordsmanFeetArmor", MUTI.LoBuGaOb("BlackSwordsmanFeetArmor"), csob, id, cpos, colr);
+            var cloth72 = UTICreate.InitObject("BlackSwordsmanFeetArmor", MUTI.LoadBundleGameObject("BlackSwordsmanFeetArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth72, catt);
             
-            var cloth73 = UTICreate.InitObject("BlackSwordsmanLeftGlove", MUTI.LoBuGaOb("BlackSwordsmanLeftGlove"), csob, id, cpos, colr);
+            var cloth73 = UTICreate.InitObject("BlackSwordsmanLeftGlove", MUTI.LoadBundleGameObject("BlackSwordsmanLeftGlove"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth73, catt);
             
-            var cloth74 = UTICreate.InitObject("BlackSwordsmanKneeArmor", MUTI.LoBuGaOb("BlackSwordsmanKneeArmor"), csob, id, cpos, colr);
+            var cloth74 = UTICreate.InitObject("BlackSwordsmanKneeArmor", MUTI.LoadBundleGameObject("BlackSwordsmanKneeArmor"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth74, catt);
 
-            var cloth75 = UTICreate.InitObject("SpawnEyes_Guts", MUTI.LoBuGaOb("SpawnEyes_Guts"), csob, id, cpos, colr);
+            var cloth75 = UTICreate.InitObject("SpawnEyes_Guts", MUTI.LoadBundleGameObject("SpawnEyes_Guts"), csob, id, cpos, colr);
             MUTI.ItemCat.SetTag(cloth75, catt);
             
             comment = "----------------------------------------------------------------------------------------------------------------------------";
@@ -459,8 +459,8 @@ namespace MiddleEarthRing
             
             // Projectiles are registered but not tagged with catt. SetProjectile has an empty
             // body, so these prefabs are used exactly as loaded.
-            var proj1 = UTICreate.InitObject("P_Soulfire", MUTI.LoBuGaOb("P_Soulfire"), csob, id, cpos, colr);
-            var proj2 = UTICreate.InitObject("P_AncientBow", MUTI.LoBuGaOb("P_AncientBow"), csob, id, cpos, colr);
+            var proj1 = UTICreate.InitObject("P_Soulfire", MUTI.LoadBundleGameObject("P_Soulfire"), csob, id, cpos, colr);
+            var proj2 = UTICreate.InitObject("P_AncientBow", MUTI.LoadBundleGameObject("P_AncientBow"), csob, id, cpos, colr);
             
             comment = "----------------------------------------------------------------------------------------------------------------------------";
             comment = "Custom Effect";
@@ -469,8 +469,8 @@ namespace MiddleEarthRing
             // Eff_SoulsfireChange supplies the DamageOverTimeEffect that SetWeapon and
             // SetExplosion copy into the warhammer hit effect and explosion. SetEffects adds its
             // two behaviour components.
-            var effe1 = UTICreate.InitObject("Eff_SoulsfireChange", MUTI.LoBuGaOb("Eff_SoulsfireChange"), csob, id, cpos, colr);
-            var effe2 = UTICreate.InitObject("Eff_FieryEmbers", MUTI.LoBuGaOb("Eff_FieryEmbers"), csob, id, cpos, colr);
+            var effe1 = UTICreate.InitObject("Eff_SoulsfireChange", MUTI.LoadBundleGameObject("Eff_SoulsfireChange"), csob, id, cpos, colr);
+            var effe2 = UTICreate.InitObject("Eff_FieryEmbers", MUTI.LoadBundleGameObject("Eff_FieryEmbers"), csob, id, cpos, colr);
             
             comment = "----------------------------------------------------------------------------------------------------------------------------";
             comment = "Custom Explosions";
@@ -478,12 +478,12 @@ namespace MiddleEarthRing
             
             // Only Exp_UndeadWarhammer is adjusted later, once as the warhammers' SpawnObject
             // target and once in SetExplosion. The other five keep their asset setup.
-            var expl1 = UTICreate.InitObject("Exp_ReinforcementPoof", MUTI.LoBuGaOb("Exp_ReinforcementPoof"), csob, id, cpos, colr);
-            var expl2 = UTICreate.InitObject("Exp_HellfireAppraisal", MUTI.LoBuGaOb("Exp_HellfireAppraisal"), csob, id, cpos, colr);
-            var expl3 = UTICreate.InitObject("Exp_SoulsfireChange", MUTI.LoBuGaOb("Exp_SoulsfireChange"), csob, id, cpos, colr);
-            var expl4 = UTICreate.InitObject("Exp_StoneManCarve", MUTI.LoBuGaOb("Exp_StoneManCarve"), csob, id, cpos, colr);
-            var expl5 = UTICreate.InitObject("Exp_NecromancerPoof", MUTI.LoBuGaOb("Exp_NecromancerPoof"), csob, id, cpos, colr);
-            var expl6 = UTICreate.InitObject("Exp_UndeadWarhammer", MUTI.LoBuGaOb("Exp_UndeadWarhammer"), csob, id, cpos, colr);
+            var expl1 = UTICreate.InitObject("Exp_ReinforcementPoof", MUTI.LoadBundleGameObject("Exp_ReinforcementPoof"), csob, id, cpos, colr);
+            var expl2 = UTICreate.InitObject("Exp_HellfireAppraisal", MUTI.LoadBundleGameObject("Exp_HellfireAppraisal"), csob, id, cpos, colr);
+            var expl3 = UTICreate.InitObject("Exp_SoulsfireChange", MUTI.LoadBundleGameObject("Exp_SoulsfireChange"), csob, id, cpos, colr);
+            var expl4 = UTICreate.InitObject("Exp_StoneManCarve", MUTI.LoadBundleGameObject("Exp_StoneManCarve"), csob, id, cpos, colr);
+            var expl5 = UTICreate.InitObject("Exp_NecromancerPoof", MUTI.LoadBundleGameObject("Exp_NecromancerPoof"), csob, id, cpos, colr);
+            var expl6 = UTICreate.InitObject("Exp_UndeadWarhammer", MUTI.LoadBundleGameObject("Exp_UndeadWarhammer"), csob, id, cpos, colr);
             
         }
         
@@ -949,14 +949,14 @@ namespace MiddleEarthRing
         {
             // Units on HumanoidRottenBase, used by the Warlord Necromancer, get the same
             // death-event behaviour type as the archer base. Its skull and bones fields are each
-            // filled by a separate LoBuGaOb call.
+            // filled by a separate LoadBundleGameObject call.
             if (unit.gameObject.name == DENLib.GetObject("HumanoidRottenBase").name)
             {
                 unit.gameObject.AddComponent<MiddleEarthRingCustomScripts.KeepTorsoOffGroundBehaviour>();
                 unit.gameObject.AddComponent<MiddleEarthRingCustomScripts.StabilizeMainRigRotationBehaviour>();
                 var behaviour_DeathEvent = unit.gameObject.AddComponent<MiddleEarthRingCustomScripts.AncientArcherDeathEventBehaviour>();
-                behaviour_DeathEvent.skull = MUTI.LoBuGaOb("AncientSkullVFX");
-                behaviour_DeathEvent.bones = MUTI.LoBuGaOb("AncientBonesVFX");
+                behaviour_DeathEvent.skull = MUTI.LoadBundleGameObject("AncientSkullVFX");
+                behaviour_DeathEvent.bones = MUTI.LoadBundleGameObject("AncientBonesVFX");
                 // Unity only accepts a tag that is defined in the project's tag list. Every object
                 // holding a SkinnedMeshRenderer, including the root if it has one, is tagged.
                 foreach (var child in unit.GetComponentsInChildren<SkinnedMeshRenderer>()) child.gameObject.tag = "UnitMesh";
@@ -969,8 +969,8 @@ namespace MiddleEarthRing
                 unit.gameObject.AddComponent<MiddleEarthRingCustomScripts.KeepTorsoOffGroundBehaviour>();
                 unit.gameObject.AddComponent<MiddleEarthRingCustomScripts.StabilizeMainRigRotationBehaviour>();
                 var behaviour_DeathEvent = unit.gameObject.AddComponent<MiddleEarthRingCustomScripts.AncientArcherDeathEventBehaviour>();
-                behaviour_DeathEvent.skull = MUTI.LoBuGaOb("AncientSkullVFX");
-                behaviour_DeathEvent.bones = MUTI.LoBuGaOb("AncientBonesVFX");
+                behaviour_DeathEvent.skull = MUTI.LoadBundleGameObject("AncientSkullVFX");
+                behaviour_DeathEvent.bones = MUTI.LoadBundleGameObject("AncientBonesVFX");
                 foreach (var child in unit.GetComponentsInChildren<SkinnedMeshRenderer>()) child.gameObject.tag = "UnitMesh";
             }
             
@@ -1070,11 +1070,11 @@ namespace MiddleEarthRing
             if (move == DENLib.GetObject("Move_GolemCarve")) move.GetComponentInChildren<UnitSpawner>().unitBlueprint = DENLib.GetBlueprint("Stone Man");
             // Used by the Blacksmith, the Half-Undead Warrior and the Commander. The indication
             // object is loaded from the asset named HardenedBodyIndicationObject.
-            if (move == DENLib.GetObject("Move_HardenedBodyPassive")) move.AddComponent<MiddleEarthRingCustomScripts.HardenedBodyPassiveMovement>().indicationObject = MUTI.LoBuGaOb("HardenedBodyIndicationObject");
+            if (move == DENLib.GetObject("Move_HardenedBodyPassive")) move.AddComponent<MiddleEarthRingCustomScripts.HardenedBodyPassiveMovement>().indicationObject = MUTI.LoadBundleGameObject("HardenedBodyIndicationObject");
             // Only the Stone Man carries this move. Its indication asset is
             // HardBodyIndicationObject, a different asset from the one used by the hardened-body
             // move above.
-            if (move == DENLib.GetObject("Move_HardRockPassive")) move.AddComponent<MiddleEarthRingCustomScripts.HardRockPassiveMovement>().indicationObject = MUTI.LoBuGaOb("HardBodyIndicationObject");
+            if (move == DENLib.GetObject("Move_HardRockPassive")) move.AddComponent<MiddleEarthRingCustomScripts.HardRockPassiveMovement>().indicationObject = MUTI.LoadBundleGameObject("HardBodyIndicationObject");
             // This line and the next configure the Black Swordsman's two passive moves, adding one
             // behaviour each with no fields set.
             if (move == DENLib.GetObject("Move_StrugglerPassive")) move.AddComponent<MiddleEarthRingCustomScripts.StrugglerPassiveMovementBehaviour>();

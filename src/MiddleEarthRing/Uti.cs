@@ -25,21 +25,21 @@ public sealed class Uti
 
     public class MUTI : MonoBehaviour
     {
-        public static Sprite LoBuTex2Sprite(string name)
+        public static Sprite LoadBundleSprite(string name)
         {
             Loader.Log("Loading the texture named: " + name);
             // The asset must be a Texture2D; any other type makes the cast throw.
-            var textureStoneRojo = (Texture2D)bundle.LoadAsset(name);
+            var texture = (Texture2D)bundle.LoadAsset(name);
             // Point filtering keeps pixel edges sharp instead of blurring them when the sprite is
             // scaled.
-            textureStoneRojo.filterMode = FilterMode.Point;
+            texture.filterMode = FilterMode.Point;
             // The sprite covers the whole texture, with its pivot at the centre.
-            return Sprite.Create(textureStoneRojo, new Rect(0f, 0f, textureStoneRojo.width, textureStoneRojo.height), new Vector2(0.5f, 0.5f));
+            return Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
         }
 
-        public static GameObject LoBuGaOb(string name) => bundle.LoadAsset<GameObject>(name);
+        public static GameObject LoadBundleGameObject(string name) => bundle.LoadAsset<GameObject>(name);
 
-        public static AudioClip LoBuAudioClip(string name) => bundle.LoadAsset<AudioClip>(name);
+        public static AudioClip LoadBundleAudioClip(string name) => bundle.LoadAsset<AudioClip>(name);
 
         public static Material LoadBundleMaterial(string name) => bundle.LoadAsset<Material>(name);
 
@@ -165,11 +165,11 @@ public sealed class Uti
                 {
                     // Only the first CharacterItem found on the item or its active children is
                     // tagged.
-                    var ItemComponent = item.GetComponentInChildren<CharacterItem>();
-                    if ((bool)ItemComponent)
+                    var itemComponent = item.GetComponentInChildren<CharacterItem>();
+                    if (itemComponent)
                     {
                         // Replaces any existing tags with this single tag.
-                        ItemComponent.tags = new List<CharacterItem.Tag>
+                        itemComponent.tags = new List<CharacterItem.Tag>
                         {
                             new()
                             {
