@@ -139,83 +139,83 @@ namespace MiddleEarthRing
             yield return new WaitUntil(() => (ServiceLocator.GetService<ISaveLoaderService>() != null)); //*This is the service that loads in all your progress.
 			// FindObjectsOfTypeAll also returns inactive objects and prefab assets, not only
 			// objects in open scenes.
-			GameObject[] array = Resources.FindObjectsOfTypeAll<GameObject>();
+			GameObject[] gameObjects = Resources.FindObjectsOfTypeAll<GameObject>();
 			// The checks below are independent, so one object with several matching components,
 			// such as a weapon that also has a Unit, goes through each matching UManager call.
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < gameObjects.Length; i++)
 			{
-				Log("Current Debugged Game Object : " + array[i].name);
-				if (array[i].GetComponent<Explosion>())
+				Log("Current Debugged Game Object : " + gameObjects[i].name);
+				if (gameObjects[i].GetComponent<Explosion>())
 				{
-					Log("Currently editing Explosion : " + array[i].name);
-					UManager.SetExplosion(array[i]);
+					Log("Currently editing Explosion : " + gameObjects[i].name);
+					UManager.SetExplosion(gameObjects[i]);
 				}
-				if (array[i].GetComponent<WeaponItem>())
+				if (gameObjects[i].GetComponent<WeaponItem>())
 				{
-					Log("Currently editing Weapon : " + array[i].name);
+					Log("Currently editing Weapon : " + gameObjects[i].name);
 					// Each GetComponent here may return null when the weapon lacks that component;
 					// they are passed as found.
-					UManager.SetWeapon(array[i], array[i].GetComponent<HoldingHandler.HandType>(), array[i].GetComponent<Team>(), array[i].GetComponent<Unit>(), array[i].GetComponent<MeleeWeapon>(), array[i].GetComponent<RangeWeapon>(), db);
-					if (array[i].GetComponent<MeleeWeapon>())
+					UManager.SetWeapon(gameObjects[i], gameObjects[i].GetComponent<HoldingHandler.HandType>(), gameObjects[i].GetComponent<Team>(), gameObjects[i].GetComponent<Unit>(), gameObjects[i].GetComponent<MeleeWeapon>(), gameObjects[i].GetComponent<RangeWeapon>(), db);
+					if (gameObjects[i].GetComponent<MeleeWeapon>())
 					{
 						// The root is known to have a MeleeWeapon, so GetComponentInChildren finds
 						// the root's own one first, as it searches the object itself before its
 						// children.
-						array[i].GetComponentInChildren<MeleeWeapon>().Validate();
+						gameObjects[i].GetComponentInChildren<MeleeWeapon>().Validate();
 					}
-					if (array[i].GetComponent<RangeWeapon>())
+					if (gameObjects[i].GetComponent<RangeWeapon>())
 					{
-						array[i].GetComponentInChildren<RangeWeapon>().Validate();
+						gameObjects[i].GetComponentInChildren<RangeWeapon>().Validate();
 					}
 				}
-				if (array[i].GetComponent<ProjectileHit>())
+				if (gameObjects[i].GetComponent<ProjectileHit>())
 				{
-					Log("Currently editing Projectile : " + array[i].name);
-					UManager.SetProjectile(array[i], array[i].GetComponent<ProjectileHit>(), db);
+					Log("Currently editing Projectile : " + gameObjects[i].name);
+					UManager.SetProjectile(gameObjects[i], gameObjects[i].GetComponent<ProjectileHit>(), db);
 				}
 
-				if (array[i].GetComponent<PlaySoundEffect>())
+				if (gameObjects[i].GetComponent<PlaySoundEffect>())
 				{
-					Log("Currently editing Effect : " + array[i].name);
-					UManager.SetEffects(array[i]);
+					Log("Currently editing Effect : " + gameObjects[i].name);
+					UManager.SetEffects(gameObjects[i]);
 				}
-				if (array[i].GetComponent<Unit>())
+				if (gameObjects[i].GetComponent<Unit>())
 				{
-					Log("Currently editing Unit : " + array[i].name);
-					UManager.SetUnits(array[i].GetComponent<Unit>(), db);
+					Log("Currently editing Unit : " + gameObjects[i].name);
+					UManager.SetUnits(gameObjects[i].GetComponent<Unit>(), db);
 				}
-				if (array[i].GetComponent<SpecialAbility>())
+				if (gameObjects[i].GetComponent<SpecialAbility>())
 				{
-					Log("Currently editing Movement : " + array[i].name);
-					UManager.SetCombatMove(array[i], array[i].GetComponent<DodgeMove>(), array[i].GetComponent<BlockMove>(), array[i].GetComponentInChildren<SpawnObject>(), array[i].GetComponent<Cost>(), array[i].GetComponent<Wings>(), array[i].GetComponent<ReaperWings>(), db);
+					Log("Currently editing Movement : " + gameObjects[i].name);
+					UManager.SetCombatMove(gameObjects[i], gameObjects[i].GetComponent<DodgeMove>(), gameObjects[i].GetComponent<BlockMove>(), gameObjects[i].GetComponentInChildren<SpawnObject>(), gameObjects[i].GetComponent<Cost>(), gameObjects[i].GetComponent<Wings>(), gameObjects[i].GetComponent<ReaperWings>(), db);
 				}
-				if (array[i].GetComponent<PropItem>())
+				if (gameObjects[i].GetComponent<PropItem>())
 				{
-					Log("Currently editing Clothing : " + array[i].name);
-					UManager.SetClothes(array[i], array[i].GetComponent<CharacterItem>(), array[i].GetComponent<Renderer>(), array[i].GetComponent<MeshRenderer>(), array[i].GetComponent<SkinnedMeshRenderer>(), db);
+					Log("Currently editing Clothing : " + gameObjects[i].name);
+					UManager.SetClothes(gameObjects[i], gameObjects[i].GetComponent<CharacterItem>(), gameObjects[i].GetComponent<Renderer>(), gameObjects[i].GetComponent<MeshRenderer>(), gameObjects[i].GetComponent<SkinnedMeshRenderer>(), db);
 				}
 				// GetComponentInChildren includes the object itself, so an object handled by
 				// SetEffects above also has its own sound effects validated here.
-				if (array[i].GetComponentInChildren<PlaySoundEffect>())
+				if (gameObjects[i].GetComponentInChildren<PlaySoundEffect>())
 				{
-					Log("Current Validated Sound Effect : " + array[i].name);
-					PlaySoundEffect[] componentsInChildren = array[i].GetComponentsInChildren<PlaySoundEffect>();
-					for (int j = 0; j < componentsInChildren.Length; j++)
+					Log("Current Validated Sound Effect : " + gameObjects[i].name);
+					PlaySoundEffect[] soundEffects = gameObjects[i].GetComponentsInChildren<PlaySoundEffect>();
+					for (int j = 0; j < soundEffects.Length; j++)
 					{
-						componentsInChildren[j].Validate();
+						soundEffects[j].Validate();
 					}
 				}
 				// Runs for every object in the sweep, whatever components it has.
-				UManager.SetAllGameObject(array[i],db);
+				UManager.SetAllGameObject(gameObjects[i],db);
 			}
 			// Blueprints are processed after all GameObjects, so their SetBlueprint call sees
 			// weapons, units and clothing already edited.
-			UnitBlueprint[] array2 = Resources.FindObjectsOfTypeAll<UnitBlueprint>();
-			for (int k = 0; k < array2.Length; k++)
+			UnitBlueprint[] blueprints = Resources.FindObjectsOfTypeAll<UnitBlueprint>();
+			for (int k = 0; k < blueprints.Length; k++)
 			{
-				Log("Blueprint currently debugged : " + array2[k].Entity.Name);
-				UManager.SetBlueprint(array2[k],db);
-				array2[k].Validate();
+				Log("Blueprint currently debugged : " + blueprints[k].Entity.Name);
+				UManager.SetBlueprint(blueprints[k],db);
+				blueprints[k].Validate();
 			}
 			Debug.Log($"Successfully loaded {modName}!");
         }
