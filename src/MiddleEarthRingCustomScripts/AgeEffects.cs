@@ -112,11 +112,11 @@ public class KeepTorsoOffGroundBehaviour : MonoBehaviour
                 counter = 0;
                 // This is the rig's height above the ground. A rig at 0.5 with minRange 0.7 is
                 // lifted by 0.2.
-                var raycastDistance = unit.data.mainRig.position.y - unit.data.groundPosition.y;
-                if (torso && raycastDistance < minRange)
+                var heightAboveGround = unit.data.mainRig.position.y - unit.data.groundPosition.y;
+                if (torso && heightAboveGround < minRange)
                 {
-                    var a = minRange - raycastDistance;
-                    torso.position += Vector3.up * a;
+                    var lift = minRange - heightAboveGround;
+                    torso.position += Vector3.up * lift;
                 }
             }
         }

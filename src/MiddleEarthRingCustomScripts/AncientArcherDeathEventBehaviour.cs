@@ -63,8 +63,7 @@ namespace MiddleEarthRingCustomScripts
             float randomY = Random.Range(0f, 359f);
             float randomZ = Random.Range(0f, 359f);
 
-            Quaternion randomQuaternion = Quaternion.Euler(randomX, randomY, randomZ);
-            return randomQuaternion;
+            return Quaternion.Euler(randomX, randomY, randomZ);
         }
     }
 

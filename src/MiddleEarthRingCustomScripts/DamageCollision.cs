@@ -29,10 +29,10 @@ namespace MiddleEarthRingCustomScripts
 				if (counter >= timer) {
 					// Searches from the collider's root, so hitting any limb or held item finds
 					// the unit that owns it.
-					Unit component = collision.gameObject.transform.root.gameObject.GetComponentInChildren<Unit>();
-					if ((bool)component)
+					Unit hitUnit = collision.gameObject.transform.root.gameObject.GetComponentInChildren<Unit>();
+					if (hitUnit)
 					{
-						if (component.Team != unit.Team && component != unit)
+						if (hitUnit.Team != unit.Team && hitUnit != unit)
 						{
 							// The counter resets only when an enemy is actually hit; collisions
 							// with allies or scenery leave the cooldown running.
@@ -40,31 +40,31 @@ namespace MiddleEarthRingCustomScripts
 							ServiceLocator.GetService<SoundPlayer>().PlaySoundEffect("Effects/DarkPeasantHandThrowImpact", 1f, collision.gameObject.transform.position, SoundEffectVariations.MaterialType.None, null, 0.75f);
 							// Damage is drawn between damage and damage plus damageOffset, so with
 							// the defaults each hit deals 1000 to 2000.
-							component.data.healthHandler.TakeDamage(Random.Range(damage, damage + damageOffset), collision.gameObject.transform.position, unit);
-							var rigs = component.data.allRigs.AllRigs;
+							hitUnit.data.healthHandler.TakeDamage(Random.Range(damage, damage + damageOffset), collision.gameObject.transform.position, unit);
+							var rigs = hitUnit.data.allRigs.AllRigs;
 							for (int i = 0; i < rigs.Length; i++)
 							{
 								ServiceLocator.GetService<ParticlePlayer>().PlayEffect(1, rigs[i].position, Vector3.up);
 							}
-							if ((bool)EffectPrefab)
+							if (EffectPrefab)
 							{
 								// Matching on the prefab's runtime type means an existing effect
 								// of the same class is pinged rather than stacked.
 								System.Type type = EffectPrefab.GetType();
-								UnitEffectBase componentInChildren = (UnitEffectBase)(object)component.transform.GetComponentInChildren(type);
-								if (componentInChildren == null)
+								UnitEffectBase existingEffect = (UnitEffectBase)hitUnit.transform.GetComponentInChildren(type);
+								if (existingEffect == null)
 								{
-									GameObject gameObject = Instantiate(EffectPrefab.gameObject, component.transform);
-									gameObject.transform.position = component.data.mainRig.position;
-									if ((bool)gameObject.GetComponentInChildren<UnitEffectBase>())
+									GameObject effect = Instantiate(EffectPrefab.gameObject, hitUnit.transform);
+									effect.transform.position = hitUnit.data.mainRig.position;
+									if (effect.GetComponentInChildren<UnitEffectBase>())
 									{
-										gameObject.GetComponentInChildren<UnitEffectBase>().Ping();
-										gameObject.GetComponentInChildren<UnitEffectBase>().DoEffect();
+										effect.GetComponentInChildren<UnitEffectBase>().Ping();
+										effect.GetComponentInChildren<UnitEffectBase>().DoEffect();
 									}
 								}
 								else
 								{
-									componentInChildren.Ping();
+									existingEffect.Ping();
 								}
 							}
 						}

@@ -24,12 +24,11 @@ namespace MiddleEarthRingCustomScripts
         {
             // The inspector array is replaced by the spawners found under this object.
             unitSpawners = this.gameObject.GetComponentsInChildren<UnitSpawner>();
-            UnitSpawner[] unitSpawners1 = unitSpawners;
-            for (int i = 0;i < unitSpawners1.Length ; i++)
+            for (int i = 0;i < unitSpawners.Length ; i++)
             {
                 // This replaces any action already set on the spawner.
-                unitSpawners1[i].spawnUnitAction = new System.Action<GameObject>(ChangeUnit);
-                unitSpawners1[i].unitBlueprint = RandomUnit();
+                unitSpawners[i].spawnUnitAction = new System.Action<GameObject>(ChangeUnit);
+                unitSpawners[i].unitBlueprint = RandomUnit();
             }
         }
 

@@ -43,13 +43,13 @@ namespace MiddleEarthRingCustomScripts
             {
                 for (int i = 0; i < unit.GetComponentsInChildren<ConfigurableJoint>().Length; i++)
                 {
-                    var oneData = unit.GetComponentsInChildren<ConfigurableJoint>()[i];
-                    oneData.xMotion = ConfigurableJointMotion.Free;
-                    oneData.yMotion = ConfigurableJointMotion.Free;
-                    oneData.zMotion = ConfigurableJointMotion.Free;
-                    oneData.angularXMotion = ConfigurableJointMotion.Free;
-                    oneData.angularYMotion = ConfigurableJointMotion.Free;
-                    oneData.angularZMotion = ConfigurableJointMotion.Free;
+                    var joint = unit.GetComponentsInChildren<ConfigurableJoint>()[i];
+                    joint.xMotion = ConfigurableJointMotion.Free;
+                    joint.yMotion = ConfigurableJointMotion.Free;
+                    joint.zMotion = ConfigurableJointMotion.Free;
+                    joint.angularXMotion = ConfigurableJointMotion.Free;
+                    joint.angularYMotion = ConfigurableJointMotion.Free;
+                    joint.angularZMotion = ConfigurableJointMotion.Free;
 
                 }
             }

@@ -24,14 +24,14 @@ namespace MiddleEarthRingCustomScripts
 
         public void DoBuff()
         {
-            if ((bool)unit && (bool)unit.data && !unit.data.Dead && (bool)unit.data.mainRig)
+            if (unit && unit.data && !unit.data.Dead && unit.data.mainRig)
             {
                 // The added amount is the unit's own multiplier scaled by this one, so a unit
                 // multiplier of 1 with the default 2 adds 2.
                 unit.AddAttackSpeed(unit.attackSpeedMultiplier * attackSpeedMultiplier);
-                foreach (DelayEvent componentsInChild in GetComponentsInChildren<DelayEvent>())
+                foreach (DelayEvent delayEvent in GetComponentsInChildren<DelayEvent>())
                 {
-                    componentsInChild.Go();
+                    delayEvent.Go();
                 }
             }
         }

@@ -14,10 +14,10 @@ namespace MiddleEarthRingCustomScripts
         /// </summary>
         public void Start()
         {
-            UnitSpawner[] spawner = this.gameObject.GetComponentsInChildren<UnitSpawner>();
-            for (int i = 0; i < spawner.Length; i++)
+            UnitSpawner[] spawners = this.gameObject.GetComponentsInChildren<UnitSpawner>();
+            for (int i = 0; i < spawners.Length; i++)
             {
-                spawner[i].unitBlueprint = unitToSpawn;
+                spawners[i].unitBlueprint = unitToSpawn;
             }
         }
     }
