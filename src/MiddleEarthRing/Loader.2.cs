@@ -41,7 +41,7 @@ namespace MiddleEarthRing
 			// The handler stays subscribed, so a new prop is instantiated every time this sandbox
 			// scene loads.
 			if (scene.name == "05_Sandbox_Medieval_VC")
-			  Instantiate(MUTI.LoadBundleGameObject("GutsSecretProp"));
+			  Instantiate(MUTI.LoBuGaOb("GutsSecretProp"));
 		}
 
 		/// <summary>

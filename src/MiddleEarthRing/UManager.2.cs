@@ -34,7 +34,7 @@ namespace MiddleEarthRing
             // One sprite is shared as the icon for every pooled weapon, ability, unit base,
             // clothing item and projectile. Effects and explosions are registered without a
             // sprite.
-            Sprite modLogo = MUTI.LoadBundleSprite("MiddleEarthRingItemLogoTexture");
+            Sprite modLogo = MUTI.LoBuTex2Sprite("MiddleEarthRingItemLogoTexture");
 
             // SetTag applies this category to every weapon, ability, unit base and clothing entry.
             // Projectiles, effects and explosions are added to the pool untagged.
@@ -54,7 +54,7 @@ namespace MiddleEarthRing
                 (
                     "Immortal Warlords",
                     null,
-                    MUTI.LoadBundleSprite("Nordic_warlord"),
+                    MUTI.LoBuTex2Sprite("Nordic_warlord"),
                     MUTI.IDChecker(AssetType.Faction, 12435343)
                 )
             );
@@ -73,24 +73,24 @@ namespace MiddleEarthRing
             // SetCombatMove also reads it from SLMATool.SLMADic for "Stone Man", "Semi-Undead
             // Blacksmith" and "Half-Undead Warrior". A rename here must be repeated in both
             // places.
-            SLMATool.CreateUnit("Ancient Warrior", null, faction, MUTI.LoadBundleSprite("Ancient_Sword_Shield_Soldier"));
+            SLMATool.CreateUnit("Ancient Warrior", null, faction, MUTI.LoBuTex2Sprite("Ancient_Sword_Shield_Soldier"));
 
-            SLMATool.CreateUnit("Ancient Archer", null, faction, MUTI.LoadBundleSprite("Ancient_Archers"));
+            SLMATool.CreateUnit("Ancient Archer", null, faction, MUTI.LoBuTex2Sprite("Ancient_Archers"));
 
-            SLMATool.CreateUnit("Stone Man", null, faction, MUTI.LoadBundleSprite("Golem"));
+            SLMATool.CreateUnit("Stone Man", null, faction, MUTI.LoBuTex2Sprite("Golem"));
 
-            SLMATool.CreateUnit("Semi-Undead Blacksmith", null, faction, MUTI.LoadBundleSprite("Half-Revenant_Smith"));
+            SLMATool.CreateUnit("Semi-Undead Blacksmith", null, faction, MUTI.LoBuTex2Sprite("Half-Revenant_Smith"));
 
-            SLMATool.CreateUnit("Half-Undead Warrior", null, faction, MUTI.LoadBundleSprite("Half-Revenant_Warrior"));
+            SLMATool.CreateUnit("Half-Undead Warrior", null, faction, MUTI.LoBuTex2Sprite("Half-Revenant_Warrior"));
 
-            SLMATool.CreateUnit("Warlord Necromancer", null, faction, MUTI.LoadBundleSprite("Necromancer"));
+            SLMATool.CreateUnit("Warlord Necromancer", null, faction, MUTI.LoBuTex2Sprite("Necromancer"));
 
-            SLMATool.CreateUnit("Warlord Commander", null, faction, MUTI.LoadBundleSprite("Warlord_Monitor"));
+            SLMATool.CreateUnit("Warlord Commander", null, faction, MUTI.LoBuTex2Sprite("Warlord_Monitor"));
 
             // This unit is placed in the base game's FantasyEvil faction, not in the faction
             // created above. That faction object is also passed through SetFactionHidden. The cast
             // throws if the stored entry is not a Faction.
-            SLMATool.CreateUnit("Black Swordsman", null, MUTI.SetFactionHidden((Faction)SLMALoader.SDic["factions"]["FantasyEvil"]), MUTI.LoadBundleSprite("icon_guts"));
+            SLMATool.CreateUnit("Black Swordsman", null, MUTI.SetFactionHidden((Faction)SLMALoader.SDic["factions"]["FantasyEvil"]), MUTI.LoBuTex2Sprite("icon_guts"));
 
             comment = "----------------------------------------------------------------------------------------------------------------------------";
 
@@ -98,7 +98,7 @@ namespace MiddleEarthRing
 
             comment = "----------------------------------------------------------------------------------------------------------------------------";
 
-            // The first string is the pool key, and MUTI.LoadBundleGameObject loads an asset with the same
+            // The first string is the pool key, and MUTI.LoBuGaOb loads an asset with the same
             // name. Every later UPool.MyPool.GetObject call must use this exact key. The reference
             // comparisons in the Set* methods depend on getting this same pooled instance back.
             MUTI.ItemCat.SetTag
@@ -106,7 +106,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "ChoppedSteelSlasherSword", MUTI.LoadBundleGameObject("ChoppedSteelSlasherSword"),
+                    "ChoppedSteelSlasherSword", MUTI.LoBuGaOb("ChoppedSteelSlasherSword"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Weapon, id)
                 ), itemCategory
@@ -117,7 +117,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "FirefistPunch", MUTI.LoadBundleGameObject("FirefistPunch"),
+                    "FirefistPunch", MUTI.LoBuGaOb("FirefistPunch"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Weapon, id)
                 ), itemCategory
@@ -128,7 +128,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "IronworkerHammer", MUTI.LoadBundleGameObject("IronworkerHammer"),
+                    "IronworkerHammer", MUTI.LoBuGaOb("IronworkerHammer"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Weapon, id)
                 ), itemCategory
@@ -139,7 +139,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "UndeadBook", MUTI.LoadBundleGameObject("UndeadBook"),
+                    "UndeadBook", MUTI.LoBuGaOb("UndeadBook"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Weapon, id)
                 ), itemCategory
@@ -150,7 +150,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "UndeadStaff", MUTI.LoadBundleGameObject("UndeadStaff"),
+                    "UndeadStaff", MUTI.LoBuGaOb("UndeadStaff"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Weapon, id)
                 ), itemCategory
@@ -161,7 +161,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "SimpleHeavyAxe", MUTI.LoadBundleGameObject("SimpleHeavyAxe"),
+                    "SimpleHeavyAxe", MUTI.LoBuGaOb("SimpleHeavyAxe"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Weapon, id)
                 ), itemCategory
@@ -172,7 +172,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "AncientArcherBow", MUTI.LoadBundleGameObject("AncientArcherBow"),
+                    "AncientArcherBow", MUTI.LoBuGaOb("AncientArcherBow"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Weapon, id)
                 ), itemCategory
@@ -183,7 +183,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "AncientWarriorShield", MUTI.LoadBundleGameObject("AncientWarriorShield"),
+                    "AncientWarriorShield", MUTI.LoBuGaOb("AncientWarriorShield"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Weapon, id)
                 ), itemCategory
@@ -194,7 +194,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "AncientWarriorSword", MUTI.LoadBundleGameObject("AncientWarriorSword"),
+                    "AncientWarriorSword", MUTI.LoBuGaOb("AncientWarriorSword"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Weapon, id)
                 ), itemCategory
@@ -205,7 +205,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "GutsDragonslayer", MUTI.LoadBundleGameObject("GutsDragonslayer"),
+                    "GutsDragonslayer", MUTI.LoBuGaOb("GutsDragonslayer"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Weapon, id)
                 ), itemCategory
@@ -216,7 +216,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "UndeadWarhammer", MUTI.LoadBundleGameObject("UndeadWarhammer"),
+                    "UndeadWarhammer", MUTI.LoBuGaOb("UndeadWarhammer"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Weapon, id)
                 ), itemCategory
@@ -227,7 +227,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "UndeadWarhammerSideway", MUTI.LoadBundleGameObject("UndeadWarhammerSideway"),
+                    "UndeadWarhammerSideway", MUTI.LoBuGaOb("UndeadWarhammerSideway"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Weapon, id)
                 ), itemCategory
@@ -244,7 +244,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Move_BackpoofDodge", MUTI.LoadBundleGameObject("Move_BackpoofDodge"),
+                    "Move_BackpoofDodge", MUTI.LoBuGaOb("Move_BackpoofDodge"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Ability, id)
                 ), itemCategory
@@ -255,7 +255,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Move_HellfireAppraisal", MUTI.LoadBundleGameObject("Move_HellfireAppraisal"),
+                    "Move_HellfireAppraisal", MUTI.LoBuGaOb("Move_HellfireAppraisal"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Ability, id)
                 ), itemCategory
@@ -266,7 +266,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Move_SummonReinforcement", MUTI.LoadBundleGameObject("Move_SummonReinforcement"),
+                    "Move_SummonReinforcement", MUTI.LoBuGaOb("Move_SummonReinforcement"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Ability, id)
                 ), itemCategory
@@ -277,7 +277,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Move_GrapplingCharge", MUTI.LoadBundleGameObject("Move_GrapplingCharge"),
+                    "Move_GrapplingCharge", MUTI.LoBuGaOb("Move_GrapplingCharge"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Ability, id)
                 ), itemCategory
@@ -290,7 +290,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Move_GolemCarve", MUTI.LoadBundleGameObject("Move_GolemCarve"),
+                    "Move_GolemCarve", MUTI.LoBuGaOb("Move_GolemCarve"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Ability, 32523324)
                 ), itemCategory
@@ -301,7 +301,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Move_HardenedBodyPassive", MUTI.LoadBundleGameObject("Move_HardenedBodyPassive"),
+                    "Move_HardenedBodyPassive", MUTI.LoBuGaOb("Move_HardenedBodyPassive"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Ability, id)
                 ), itemCategory
@@ -312,7 +312,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Move_SoulsAttackCommand", MUTI.LoadBundleGameObject("Move_SoulsAttackCommand"),
+                    "Move_SoulsAttackCommand", MUTI.LoBuGaOb("Move_SoulsAttackCommand"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Ability, id)
                 ), itemCategory
@@ -323,7 +323,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Move_HardRockPassive", MUTI.LoadBundleGameObject("Move_HardRockPassive"),
+                    "Move_HardRockPassive", MUTI.LoBuGaOb("Move_HardRockPassive"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Ability, id)
                 ), itemCategory
@@ -334,7 +334,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Move_StrugglerPassive", MUTI.LoadBundleGameObject("Move_StrugglerPassive"),
+                    "Move_StrugglerPassive", MUTI.LoBuGaOb("Move_StrugglerPassive"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Ability, id)
                 ), itemCategory
@@ -345,7 +345,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Move_BattlefieldExperience", MUTI.LoadBundleGameObject("Move_BattlefieldExperience"),
+                    "Move_BattlefieldExperience", MUTI.LoBuGaOb("Move_BattlefieldExperience"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Ability, id)
                 ), itemCategory
@@ -356,7 +356,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Move_JumpSlam", MUTI.LoadBundleGameObject("Move_JumpSlam"),
+                    "Move_JumpSlam", MUTI.LoBuGaOb("Move_JumpSlam"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Ability, id)
                 ), itemCategory
@@ -367,7 +367,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Move_StrongParry", MUTI.LoadBundleGameObject("Move_StrongParry"),
+                    "Move_StrongParry", MUTI.LoBuGaOb("Move_StrongParry"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Ability, id)
                 ), itemCategory
@@ -378,7 +378,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Move_BigSlash", MUTI.LoadBundleGameObject("Move_BigSlash"),
+                    "Move_BigSlash", MUTI.LoBuGaOb("Move_BigSlash"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Ability, id)
                 ), itemCategory
@@ -389,7 +389,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Move_RollBody", MUTI.LoadBundleGameObject("Move_RollBody"),
+                    "Move_RollBody", MUTI.LoBuGaOb("Move_RollBody"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Ability, id)
                 ), itemCategory
@@ -400,7 +400,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Move_ForwardCharge", MUTI.LoadBundleGameObject("Move_ForwardCharge"),
+                    "Move_ForwardCharge", MUTI.LoBuGaOb("Move_ForwardCharge"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Ability, id)
                 ), itemCategory
@@ -417,7 +417,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Humanoid_Undead_Buff", MUTI.LoadBundleGameObject("Humanoid_Undead_Buff"),
+                    "Humanoid_Undead_Buff", MUTI.LoBuGaOb("Humanoid_Undead_Buff"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.UnitBase, id)
                 ), itemCategory
@@ -428,7 +428,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "HumanoidRottenBase", MUTI.LoadBundleGameObject("HumanoidRottenBase"),
+                    "HumanoidRottenBase", MUTI.LoBuGaOb("HumanoidRottenBase"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.UnitBase, id)
                 ), itemCategory
@@ -439,7 +439,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "StoneMan_UnitBase", MUTI.LoadBundleGameObject("StoneMan_UnitBase"),
+                    "StoneMan_UnitBase", MUTI.LoBuGaOb("StoneMan_UnitBase"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.UnitBase, id)
                 ), itemCategory
@@ -450,7 +450,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "AncientArcherBase", MUTI.LoadBundleGameObject("AncientArcherBase"),
+                    "AncientArcherBase", MUTI.LoBuGaOb("AncientArcherBase"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.UnitBase, id)
                 ), itemCategory
@@ -461,7 +461,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "Humanoid_Buff", MUTI.LoadBundleGameObject("Humanoid_Buff"),
+                    "Humanoid_Buff", MUTI.LoBuGaOb("Humanoid_Buff"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.UnitBase, id)
                 ), itemCategory
@@ -478,7 +478,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "SpawnEyes_Ancient", MUTI.LoadBundleGameObject("SpawnEyes_Ancient"),
+                    "SpawnEyes_Ancient", MUTI.LoBuGaOb("SpawnEyes_Ancient"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -489,7 +489,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "AncientWarriorSuitChestplate", MUTI.LoadBundleGameObject("AncientWarriorSuitChestplate"),
+                    "AncientWarriorSuitChestplate", MUTI.LoBuGaOb("AncientWarriorSuitChestplate"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -500,7 +500,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "AncientWarriorSuitGauntlet", MUTI.LoadBundleGameObject("AncientWarriorSuitGauntlet"),
+                    "AncientWarriorSuitGauntlet", MUTI.LoBuGaOb("AncientWarriorSuitGauntlet"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -511,601 +511,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "AncientWarriorSuitShawl", MUTI.LoadBundleGameObject("AncientWarriorSuitShawl"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-            
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "AncientWarriorSuitArmArmor", MUTI.LoadBundleGameObject("AncientWarriorSuitArmArmor"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "AncientWarriorSuitPants", MUTI.LoadBundleGameObject("AncientWarriorSuitPants"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "AncientWarriorSuitMask", MUTI.LoadBundleGameObject("AncientWarriorSuitMask"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "AncientWarriorSuitHemming", MUTI.LoadBundleGameObject("AncientWarriorSuitHemming"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "AncientWarriorSuitShirt", MUTI.LoadBundleGameObject("AncientWarriorSuitShirt"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "AncientWarriorSuitCalfArmor", MUTI.LoadBundleGameObject("AncientWarriorSuitCalfArmor"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "AncientWarriorSuitShoe", MUTI.LoadBundleGameObject("AncientWarriorSuitShoe"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "AncientCalfArmor", MUTI.LoadBundleGameObject("AncientCalfArmor"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "AncientMetalHandguard", MUTI.LoadBundleGameObject("AncientMetalHandguard"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "AncientArmletHandarmor", MUTI.LoadBundleGameObject("AncientArmletHandarmor"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "BrokenAncientShoulderArmor", MUTI.LoadBundleGameObject("BrokenAncientShoulderArmor"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "AncientShoulderArmor", MUTI.LoadBundleGameObject("AncientShoulderArmor"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "AncientShoulderMetalArmor", MUTI.LoadBundleGameObject("AncientShoulderMetalArmor"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "AncientArcherQuiver", MUTI.LoadBundleGameObject("AncientArcherQuiver"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "AncientArcherHelmet", MUTI.LoadBundleGameObject("AncientArcherHelmet"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "AncientArcherHemming", MUTI.LoadBundleGameObject("AncientArcherHemming"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "StoneManArmGuard", MUTI.LoadBundleGameObject("StoneManArmGuard"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "StoneManCalfArmor", MUTI.LoadBundleGameObject("StoneManCalfArmor"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "StoneManHemming", MUTI.LoadBundleGameObject("StoneManHemming"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "StoneManLeash", MUTI.LoadBundleGameObject("StoneManLeash"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "StoneManPant", MUTI.LoadBundleGameObject("StoneManPant"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "HalfUndeadBlacksmithApronsNBelt", MUTI.LoadBundleGameObject("HalfUndeadBlacksmithApronsNBelt"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "HalfUndeadBlacksmithTrunks", MUTI.LoadBundleGameObject("HalfUndeadBlacksmithTrunks"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "HalfUndeadBlacksmithMask", MUTI.LoadBundleGameObject("HalfUndeadBlacksmithMask"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "HalfUndeadBlacksmithWristband", MUTI.LoadBundleGameObject("HalfUndeadBlacksmithWristband"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "HalfUndeadBlacksmithThighArmor", MUTI.LoadBundleGameObject("HalfUndeadBlacksmithThighArmor"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "HalfUndeadBlacksmithCalf", MUTI.LoadBundleGameObject("HalfUndeadBlacksmithCalf"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "HalfUndeadBlacksmithAnvil", MUTI.LoadBundleGameObject("HalfUndeadBlacksmithAnvil"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "SpawnEyes_HalfUndead", MUTI.LoadBundleGameObject("SpawnEyes_HalfUndead"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "HalfUndeadWarriorElbowArmor", MUTI.LoadBundleGameObject("HalfUndeadWarriorElbowArmor"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "HalfUndeadWarriorHair", MUTI.LoadBundleGameObject("HalfUndeadWarriorHair"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "HalfUndeadWarriorCalfArmor", MUTI.LoadBundleGameObject("HalfUndeadWarriorCalfArmor"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "HalfUndeadWarriorArmGuard", MUTI.LoadBundleGameObject("HalfUndeadWarriorArmGuard"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "HalfUndeadWarriorPants", MUTI.LoadBundleGameObject("HalfUndeadWarriorPants"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "HalfUndeadWarriorHelmet", MUTI.LoadBundleGameObject("HalfUndeadWarriorHelmet"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "HalfUndeadWarriorWristBand", MUTI.LoadBundleGameObject("HalfUndeadWarriorWristBand"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "HalfUndeadWarriorHemming", MUTI.LoadBundleGameObject("HalfUndeadWarriorHemming"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "HalfUndeadWarriorArrowWounds", MUTI.LoadBundleGameObject("HalfUndeadWarriorArrowWounds"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "WarlordNecromancerPants", MUTI.LoadBundleGameObject("WarlordNecromancerPants"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "WarlordNecromancerPennant", MUTI.LoadBundleGameObject("WarlordNecromancerPennant"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "WarlordNecromancerRing", MUTI.LoadBundleGameObject("WarlordNecromancerRing"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "WarlordNecromancerOutwear", MUTI.LoadBundleGameObject("WarlordNecromancerOutwear"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "WarlordNecromancerSpikes", MUTI.LoadBundleGameObject("WarlordNecromancerSpikes"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "WarlordNecromancerShoulderArmor", MUTI.LoadBundleGameObject("WarlordNecromancerShoulderArmor"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "WarlordNecromancerHemming", MUTI.LoadBundleGameObject("WarlordNecromancerHemming"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "WarlordCommanderThighArmor", MUTI.LoadBundleGameObject("WarlordCommanderThighArmor"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "WarlordCommanderElbowArmor", MUTI.LoadBundleGameObject("WarlordCommanderElbowArmor"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "WarlordCommanderKneeArmor", MUTI.LoadBundleGameObject("WarlordCommanderKneeArmor"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "WarlordCommanderPants", MUTI.LoadBundleGameObject("WarlordCommanderPants"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "WarlordCommanderFingerhookGloves", MUTI.LoadBundleGameObject("WarlordCommanderFingerhookGloves"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "WarlordCommanderBackFur", MUTI.LoadBundleGameObject("WarlordCommanderBackFur"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "WarlordCommanderHemming", MUTI.LoadBundleGameObject("WarlordCommanderHemming"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "WarlordCommanderHelmetArmor", MUTI.LoadBundleGameObject("WarlordCommanderHelmetArmor"),
-                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
-                    MUTI.IDChecker(AssetType.Prop, id)
-                ), itemCategory
-            );
-
-            MUTI.ItemCat.SetTag
-            (
-
-                UPool.MyPool.AddObject
-                (
-                    "WarlordCommanderChestArmor", MUTI.LoadBundleGameObject("WarlordCommanderChestArmor"),
+                    "AncientWarriorSuitShawl", MUTI.LoBuGaOb("AncientWarriorSuitShawl"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1116,7 +522,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "WarlordCommanderCalfArmor", MUTI.LoadBundleGameObject("WarlordCommanderCalfArmor"),
+                    "AncientWarriorSuitArmArmor", MUTI.LoBuGaOb("AncientWarriorSuitArmArmor"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1127,7 +533,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "WarlordCommanderWaistArmor", MUTI.LoadBundleGameObject("WarlordCommanderWaistArmor"),
+                    "AncientWarriorSuitPants", MUTI.LoBuGaOb("AncientWarriorSuitPants"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1138,7 +544,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "WarlordCommanderShoulderArmor", MUTI.LoadBundleGameObject("WarlordCommanderShoulderArmor"),
+                    "AncientWarriorSuitMask", MUTI.LoBuGaOb("AncientWarriorSuitMask"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1149,7 +555,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "WarlordCommanderArmArmor", MUTI.LoadBundleGameObject("WarlordCommanderArmArmor"),
+                    "AncientWarriorSuitHemming", MUTI.LoBuGaOb("AncientWarriorSuitHemming"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1160,7 +566,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "WarlordCommanderShoesArmor", MUTI.LoadBundleGameObject("WarlordCommanderShoesArmor"),
+                    "AncientWarriorSuitShirt", MUTI.LoBuGaOb("AncientWarriorSuitShirt"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1171,7 +577,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "BlackSwordsmanThighArmor", MUTI.LoadBundleGameObject("BlackSwordsmanThighArmor"),
+                    "AncientWarriorSuitCalfArmor", MUTI.LoBuGaOb("AncientWarriorSuitCalfArmor"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1182,7 +588,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "BlackSwordsmanHair", MUTI.LoadBundleGameObject("BlackSwordsmanHair"),
+                    "AncientWarriorSuitShoe", MUTI.LoBuGaOb("AncientWarriorSuitShoe"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1193,7 +599,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "BlackSwordsmanCape", MUTI.LoadBundleGameObject("BlackSwordsmanCape"),
+                    "AncientCalfArmor", MUTI.LoBuGaOb("AncientCalfArmor"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1204,7 +610,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "BlackSwordsmanChestplate", MUTI.LoadBundleGameObject("BlackSwordsmanChestplate"),
+                    "AncientMetalHandguard", MUTI.LoBuGaOb("AncientMetalHandguard"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1215,7 +621,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "BlackSwordsmanShoulderArmor", MUTI.LoadBundleGameObject("BlackSwordsmanShoulderArmor"),
+                    "AncientArmletHandarmor", MUTI.LoBuGaOb("AncientArmletHandarmor"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1226,7 +632,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "BlackSwordsmanLeftArmBandage", MUTI.LoadBundleGameObject("BlackSwordsmanLeftArmBandage"),
+                    "BrokenAncientShoulderArmor", MUTI.LoBuGaOb("BrokenAncientShoulderArmor"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1237,7 +643,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "BlackSwordsmanRightArmBandage", MUTI.LoadBundleGameObject("BlackSwordsmanRightArmBandage"),
+                    "AncientShoulderArmor", MUTI.LoBuGaOb("AncientShoulderArmor"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1248,7 +654,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "BlackSwordsmanPants", MUTI.LoadBundleGameObject("BlackSwordsmanPants"),
+                    "AncientShoulderMetalArmor", MUTI.LoBuGaOb("AncientShoulderMetalArmor"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1259,7 +665,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "BlackSwordsmanUpperArmArmor", MUTI.LoadBundleGameObject("BlackSwordsmanUpperArmArmor"),
+                    "AncientArcherQuiver", MUTI.LoBuGaOb("AncientArcherQuiver"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1270,7 +676,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "BlackSwordsmanFeetArmor", MUTI.LoadBundleGameObject("BlackSwordsmanFeetArmor"),
+                    "AncientArcherHelmet", MUTI.LoBuGaOb("AncientArcherHelmet"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1281,7 +687,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "BlackSwordsmanLeftGlove", MUTI.LoadBundleGameObject("BlackSwordsmanLeftGlove"),
+                    "AncientArcherHemming", MUTI.LoBuGaOb("AncientArcherHemming"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1292,7 +698,7 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "BlackSwordsmanKneeArmor", MUTI.LoadBundleGameObject("BlackSwordsmanKneeArmor"),
+                    "StoneManArmGuard", MUTI.LoBuGaOb("StoneManArmGuard"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1303,7 +709,601 @@ namespace MiddleEarthRing
 
                 UPool.MyPool.AddObject
                 (
-                    "SpawnEyes_Guts", MUTI.LoadBundleGameObject("SpawnEyes_Guts"),
+                    "StoneManCalfArmor", MUTI.LoBuGaOb("StoneManCalfArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "StoneManHemming", MUTI.LoBuGaOb("StoneManHemming"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "StoneManLeash", MUTI.LoBuGaOb("StoneManLeash"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "StoneManPant", MUTI.LoBuGaOb("StoneManPant"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "HalfUndeadBlacksmithApronsNBelt", MUTI.LoBuGaOb("HalfUndeadBlacksmithApronsNBelt"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "HalfUndeadBlacksmithTrunks", MUTI.LoBuGaOb("HalfUndeadBlacksmithTrunks"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "HalfUndeadBlacksmithMask", MUTI.LoBuGaOb("HalfUndeadBlacksmithMask"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "HalfUndeadBlacksmithWristband", MUTI.LoBuGaOb("HalfUndeadBlacksmithWristband"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "HalfUndeadBlacksmithThighArmor", MUTI.LoBuGaOb("HalfUndeadBlacksmithThighArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "HalfUndeadBlacksmithCalf", MUTI.LoBuGaOb("HalfUndeadBlacksmithCalf"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "HalfUndeadBlacksmithAnvil", MUTI.LoBuGaOb("HalfUndeadBlacksmithAnvil"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "SpawnEyes_HalfUndead", MUTI.LoBuGaOb("SpawnEyes_HalfUndead"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "HalfUndeadWarriorElbowArmor", MUTI.LoBuGaOb("HalfUndeadWarriorElbowArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "HalfUndeadWarriorHair", MUTI.LoBuGaOb("HalfUndeadWarriorHair"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "HalfUndeadWarriorCalfArmor", MUTI.LoBuGaOb("HalfUndeadWarriorCalfArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "HalfUndeadWarriorArmGuard", MUTI.LoBuGaOb("HalfUndeadWarriorArmGuard"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "HalfUndeadWarriorPants", MUTI.LoBuGaOb("HalfUndeadWarriorPants"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "HalfUndeadWarriorHelmet", MUTI.LoBuGaOb("HalfUndeadWarriorHelmet"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "HalfUndeadWarriorWristBand", MUTI.LoBuGaOb("HalfUndeadWarriorWristBand"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "HalfUndeadWarriorHemming", MUTI.LoBuGaOb("HalfUndeadWarriorHemming"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "HalfUndeadWarriorArrowWounds", MUTI.LoBuGaOb("HalfUndeadWarriorArrowWounds"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordNecromancerPants", MUTI.LoBuGaOb("WarlordNecromancerPants"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordNecromancerPennant", MUTI.LoBuGaOb("WarlordNecromancerPennant"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordNecromancerRing", MUTI.LoBuGaOb("WarlordNecromancerRing"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordNecromancerOutwear", MUTI.LoBuGaOb("WarlordNecromancerOutwear"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordNecromancerSpikes", MUTI.LoBuGaOb("WarlordNecromancerSpikes"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordNecromancerShoulderArmor", MUTI.LoBuGaOb("WarlordNecromancerShoulderArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordNecromancerHemming", MUTI.LoBuGaOb("WarlordNecromancerHemming"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordCommanderThighArmor", MUTI.LoBuGaOb("WarlordCommanderThighArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordCommanderElbowArmor", MUTI.LoBuGaOb("WarlordCommanderElbowArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordCommanderKneeArmor", MUTI.LoBuGaOb("WarlordCommanderKneeArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordCommanderPants", MUTI.LoBuGaOb("WarlordCommanderPants"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordCommanderFingerhookGloves", MUTI.LoBuGaOb("WarlordCommanderFingerhookGloves"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordCommanderBackFur", MUTI.LoBuGaOb("WarlordCommanderBackFur"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordCommanderHemming", MUTI.LoBuGaOb("WarlordCommanderHemming"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordCommanderHelmetArmor", MUTI.LoBuGaOb("WarlordCommanderHelmetArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordCommanderChestArmor", MUTI.LoBuGaOb("WarlordCommanderChestArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+            
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordCommanderCalfArmor", MUTI.LoBuGaOb("WarlordCommanderCalfArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordCommanderWaistArmor", MUTI.LoBuGaOb("WarlordCommanderWaistArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordCommanderShoulderArmor", MUTI.LoBuGaOb("WarlordCommanderShoulderArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordCommanderArmArmor", MUTI.LoBuGaOb("WarlordCommanderArmArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "WarlordCommanderShoesArmor", MUTI.LoBuGaOb("WarlordCommanderShoesArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "BlackSwordsmanThighArmor", MUTI.LoBuGaOb("BlackSwordsmanThighArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "BlackSwordsmanHair", MUTI.LoBuGaOb("BlackSwordsmanHair"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "BlackSwordsmanCape", MUTI.LoBuGaOb("BlackSwordsmanCape"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "BlackSwordsmanChestplate", MUTI.LoBuGaOb("BlackSwordsmanChestplate"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "BlackSwordsmanShoulderArmor", MUTI.LoBuGaOb("BlackSwordsmanShoulderArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "BlackSwordsmanLeftArmBandage", MUTI.LoBuGaOb("BlackSwordsmanLeftArmBandage"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "BlackSwordsmanRightArmBandage", MUTI.LoBuGaOb("BlackSwordsmanRightArmBandage"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "BlackSwordsmanPants", MUTI.LoBuGaOb("BlackSwordsmanPants"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "BlackSwordsmanUpperArmArmor", MUTI.LoBuGaOb("BlackSwordsmanUpperArmArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "BlackSwordsmanFeetArmor", MUTI.LoBuGaOb("BlackSwordsmanFeetArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "BlackSwordsmanLeftGlove", MUTI.LoBuGaOb("BlackSwordsmanLeftGlove"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "BlackSwordsmanKneeArmor", MUTI.LoBuGaOb("BlackSwordsmanKneeArmor"),
+                    hide: true, flag: HideFlags.DontSave, sprite: modLogo,
+                    MUTI.IDChecker(AssetType.Prop, id)
+                ), itemCategory
+            );
+
+            MUTI.ItemCat.SetTag
+            (
+
+                UPool.MyPool.AddObject
+                (
+                    "SpawnEyes_Guts", MUTI.LoBuGaOb("SpawnEyes_Guts"),
                     hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                     MUTI.IDChecker(AssetType.Prop, id)
                 ), itemCategory
@@ -1318,14 +1318,14 @@ namespace MiddleEarthRing
             // Projectiles get an ID and the shared sprite but no category tag.
             UPool.MyPool.AddObject
             (
-                "P_Soulfire", MUTI.LoadBundleGameObject("P_Soulfire"),
+                "P_Soulfire", MUTI.LoBuGaOb("P_Soulfire"),
                 hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                 MUTI.IDChecker(AssetType.Projectile, id)
             );
 
             UPool.MyPool.AddObject
             (
-                "P_AncientBow", MUTI.LoadBundleGameObject("P_AncientBow"),
+                "P_AncientBow", MUTI.LoBuGaOb("P_AncientBow"),
                 hide: true, flag: HideFlags.DontSave, sprite: modLogo,
                 MUTI.IDChecker(AssetType.Projectile, id)
             );
@@ -1340,13 +1340,13 @@ namespace MiddleEarthRing
             // SetEffects, SetExplosion and SetWeapon, so its pool key must stay as written.
             UPool.MyPool.AddObject
             (
-                "Eff_SoulsfireChange", MUTI.LoadBundleGameObject("Eff_SoulsfireChange"),
+                "Eff_SoulsfireChange", MUTI.LoBuGaOb("Eff_SoulsfireChange"),
                 hide: true, flag: HideFlags.DontSave
             );
 
             UPool.MyPool.AddObject
             (
-                "Eff_FieryEmbers", MUTI.LoadBundleGameObject("Eff_FieryEmbers"),
+                "Eff_FieryEmbers", MUTI.LoBuGaOb("Eff_FieryEmbers"),
                 hide: true, flag: HideFlags.DontSave
             );
 
@@ -1360,37 +1360,37 @@ namespace MiddleEarthRing
             // also matches it by its pooled reference.
             UPool.MyPool.AddObject
             (
-                "Exp_ReinforcementPoof", MUTI.LoadBundleGameObject("Exp_ReinforcementPoof"),
+                "Exp_ReinforcementPoof", MUTI.LoBuGaOb("Exp_ReinforcementPoof"),
                 hide: true, flag: HideFlags.DontSave
             );
             
             UPool.MyPool.AddObject
             (
-                "Exp_HellfireAppraisal", MUTI.LoadBundleGameObject("Exp_HellfireAppraisal"),
+                "Exp_HellfireAppraisal", MUTI.LoBuGaOb("Exp_HellfireAppraisal"),
                 hide: true, flag: HideFlags.DontSave
             );
 
             UPool.MyPool.AddObject
             (
-                "Exp_SoulsfireChange", MUTI.LoadBundleGameObject("Exp_SoulsfireChange"),
+                "Exp_SoulsfireChange", MUTI.LoBuGaOb("Exp_SoulsfireChange"),
                 hide: true, flag: HideFlags.DontSave
             );
 
             UPool.MyPool.AddObject
             (
-                "Exp_StoneManCarve", MUTI.LoadBundleGameObject("Exp_StoneManCarve"),
+                "Exp_StoneManCarve", MUTI.LoBuGaOb("Exp_StoneManCarve"),
                 hide: true, flag: HideFlags.DontSave
             );
 
             UPool.MyPool.AddObject
             (
-                "Exp_NecromancerPoof", MUTI.LoadBundleGameObject("Exp_NecromancerPoof"),
+                "Exp_NecromancerPoof", MUTI.LoBuGaOb("Exp_NecromancerPoof"),
                 hide: true, flag: HideFlags.DontSave
             );
 
             UPool.MyPool.AddObject
             (
-                "Exp_UndeadWarhammer", MUTI.LoadBundleGameObject("Exp_UndeadWarhammer"),
+                "Exp_UndeadWarhammer", MUTI.LoBuGaOb("Exp_UndeadWarhammer"),
                 hide: true, flag: HideFlags.DontSave
             );
             #endregion
@@ -1797,8 +1797,8 @@ namespace MiddleEarthRing
                 unit.gameObject.AddComponent<KeepTorsoOffGroundBehaviour>();
                 unit.gameObject.AddComponent<StabilizeMainRigRotationBehaviour>();
                 AncientArcherDeathEventBehaviour deathEvent = unit.gameObject.AddComponent<AncientArcherDeathEventBehaviour>();
-                deathEvent.skull = MUTI.LoadBundleGameObject("AncientSkullVFX");
-                deathEvent.bones = MUTI.LoadBundleGameObject("AncientBonesVFX");
+                deathEvent.skull = MUTI.LoBuGaOb("AncientSkullVFX");
+                deathEvent.bones = MUTI.LoBuGaOb("AncientBonesVFX");
                 // Assigning a tag in Unity throws if the tag is not defined in the project's tag
                 // list. So "UnitMesh" must exist before any of these bases spawn. Every
                 // SkinnedMeshRenderer under the unit, props included if already attached, gets the
@@ -1810,8 +1810,8 @@ namespace MiddleEarthRing
                 unit.gameObject.AddComponent<KeepTorsoOffGroundBehaviour>();
                 unit.gameObject.AddComponent<StabilizeMainRigRotationBehaviour>();
                 AncientArcherDeathEventBehaviour deathEvent = unit.gameObject.AddComponent<AncientArcherDeathEventBehaviour>();
-                deathEvent.skull = MUTI.LoadBundleGameObject("AncientSkullVFX");
-                deathEvent.bones = MUTI.LoadBundleGameObject("AncientBonesVFX");
+                deathEvent.skull = MUTI.LoBuGaOb("AncientSkullVFX");
+                deathEvent.bones = MUTI.LoBuGaOb("AncientBonesVFX");
                 foreach (SkinnedMeshRenderer render in unit.GetComponentsInChildren<SkinnedMeshRenderer>()) render.gameObject.tag = "UnitMesh";
             }
             if (unit.gameObject.name == UPool.MyPool.GetObject("StoneMan_UnitBase").name)
@@ -1920,8 +1920,8 @@ namespace MiddleEarthRing
             // The indication object is loaded by asset name each time this runs.
             // HardenedBodyIndicationObject and HardBodyIndicationObject are different assets for
             // the two passives.
-            if (move == UPool.MyPool.GetObject("Move_HardenedBodyPassive")) move.AddComponent<HardenedBodyPassiveMovement>().indicationObject = MUTI.LoadBundleGameObject("HardenedBodyIndicationObject");
-            if (move == UPool.MyPool.GetObject("Move_HardRockPassive")) move.AddComponent<HardRockPassiveMovement>().indicationObject = MUTI.LoadBundleGameObject("HardBodyIndicationObject");
+            if (move == UPool.MyPool.GetObject("Move_HardenedBodyPassive")) move.AddComponent<HardenedBodyPassiveMovement>().indicationObject = MUTI.LoBuGaOb("HardenedBodyIndicationObject");
+            if (move == UPool.MyPool.GetObject("Move_HardRockPassive")) move.AddComponent<HardRockPassiveMovement>().indicationObject = MUTI.LoBuGaOb("HardBodyIndicationObject");
             if (move == UPool.MyPool.GetObject("Move_StrugglerPassive")) move.AddComponent<StrugglerPassiveMovementBehaviour>();
             if (move == UPool.MyPool.GetObject("Move_BattlefieldExperience")) move.AddComponent<BattlefieldAIBehaviour>();
         }
