@@ -921,11 +921,11 @@ namespace MiddleEarthRing
             {
                 // The TryGetComponent checks keep repeated calls from adding a second copy of
                 // either behaviour to the prefab.
-                if (!effect.TryGetComponent(out MiddleEarthRingCustomScripts.DeathEventActiveCheckerBehaviour c)) effect.AddComponent<MiddleEarthRingCustomScripts.DeathEventActiveCheckerBehaviour>();
+                if (!effect.TryGetComponent(out MiddleEarthRingCustomScripts.DeathEventActiveCheckerBehaviour _)) effect.AddComponent<MiddleEarthRingCustomScripts.DeathEventActiveCheckerBehaviour>();
                 // The new SetTeamInstantBehaviour gets the first UnitSpawner found on the effect
                 // or its children. If the behaviour already exists, its unitSpawner is left as it
                 // is.
-                if (!effect.TryGetComponent(out MiddleEarthRingCustomScripts.SetTeamInstantBehaviour sti)) effect.AddComponent<MiddleEarthRingCustomScripts.SetTeamInstantBehaviour>().unitSpawner = effect.GetComponentInChildren<UnitSpawner>();
+                if (!effect.TryGetComponent(out MiddleEarthRingCustomScripts.SetTeamInstantBehaviour _)) effect.AddComponent<MiddleEarthRingCustomScripts.SetTeamInstantBehaviour>().unitSpawner = effect.GetComponentInChildren<UnitSpawner>();
             }
         }
         

@@ -13,7 +13,7 @@ namespace MiddleEarthRingHarmonyPatch
     internal class TakeDamagePatch
     {
         // Called from the prefix before the damage is applied
-        public static void CustomPatch(DataHandler dataHandler, ref float damage, Unit damager, DamageType damageType)
+        public static void ApplyDamagePassives(DataHandler dataHandler, ref float damage, Unit damager, DamageType damageType)
         {
             // Passives are searched across the whole unit hierarchy from its root.
             GameObject gameObject = dataHandler.transform.root.gameObject;
@@ -80,7 +80,7 @@ namespace MiddleEarthRingHarmonyPatch
                 if (data.immunityForSeconds <= 0 || damage <= 0)
                 {
                     if (data.health > 0)
-                        CustomPatch(data, ref damage, damager, damageType);
+                        ApplyDamagePassives(data, ref damage, damager, damageType);
                 }
             }
         }
